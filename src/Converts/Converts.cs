@@ -1110,6 +1110,23 @@ namespace velrotro.Converts
         }
 
         /// <summary>
+        /// The struct's sizeof(T) bytes in the machine's memory layout, as a new array.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        [SkipLocalsInit]
+        public unsafe static byte[] ToBytesLE<T>(in T @struct) where T : unmanaged
+        {
+            byte[] buffer = new byte[sizeof(T)];
+
+            fixed (byte* bytes = buffer)
+            {
+                ToBytesLE(in @struct, bytes, 0);
+            }
+
+            return buffer;
+        }
+
+        /// <summary>
         /// Writes the struct into a stack buffer of sizeof(T) bytes and copies them one by one to
         /// bytes + offset in the machine's memory layout; nothing checks the destination, so the
         /// caller must own at least offset + sizeof(T) bytes there.

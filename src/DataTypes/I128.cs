@@ -318,8 +318,8 @@ namespace velrotro.DataTypes
         /// <summary>
         /// Unchecked, Operations.Multiplication is called with no width argument, and its words go
         /// straight to the four-word constructor. Checked, a 0 classification from
-        /// SignMultiplication returns zero. Otherwise the product is accepted only when its Sign
-        /// equals the classification, 1 or -1. Unlike + and -, there is no -101 pass-through, so
+        /// SignMultiplication returns zero. Otherwise the product is accepted only when it equals
+        /// the exact product and its Sign equals the classification, 1 or -1. Unlike + and -, there is no -101 pass-through, so
         /// any other classification throws ArgumentCheckedException.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -333,6 +333,8 @@ namespace velrotro.DataTypes
                 return 0;
             uint[] valueResult = velrotro.Mathematics.Operations.Multiplication(left.V.ToValues(true), right.V.ToValues(true));
             I128 result = new(valueResult, true);
+            if ((BigInteger)left * (BigInteger)right != (BigInteger)result)
+                throw new ArgumentCheckedException(nameof(right));
             if (signResult == -1 && (result.Sign == signResult) || signResult == 1 && (result.Sign == signResult))
                 return result;
             throw new ArgumentCheckedException(nameof(right));
@@ -382,6 +384,8 @@ namespace velrotro.DataTypes
                 throw new DivideByZeroException(nameof(right));
             if (left == right) return 1;
             if (right == MinValue) return 0;
+            // MinValue has no I128 magnitude for Abs, so that dividend is divided as a BigInteger.
+            if (left == MinValue) return (I128)((BigInteger)left / (BigInteger)right);
             // SignDivision classifies the operand signs and a 0 classification returns zero. From
             // here on the work is on magnitudes, with signResult restoring the sign.
             int signResult = velrotro.Mathematics.Operations.SignDivision(left.Sign, right.Sign);
@@ -455,6 +459,8 @@ namespace velrotro.DataTypes
             if (left == -right) return 0;
             // right == MinValue; therefore %= left
             if (right == MinValue) return left;
+            // MinValue has no I128 magnitude for Abs, so that dividend is reduced as a BigInteger.
+            if (left == MinValue) return (I128)((BigInteger)left % (BigInteger)right);
             // The shortcuts above have already removed zero dividends, unit and MinValue divisors,
             // and equal magnitudes of either sign. SignModulo then classifies the signs, and a 0
             // classification returns zero.

@@ -269,12 +269,13 @@ namespace velrotro.DataTypes;
         // Wrapping mode keeps the low 256 bits of the product as returned.
         if (!Checked) return new(Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out bool isoverflow), true);
         // Code 0 returns zero without multiplying. Otherwise the truncated product is accepted
-        // only when its Sign equals the code 1 or -1. There is no -101 case here, so any other
+        // only when it equals the exact product and its Sign equals the code 1 or -1. There is no -101 case here, so any other
         // code throws.
         int ssign = Operations.SignMultiplication(left.Sign, right.Sign);
         if (ssign == 0) return 0;
         uint[] result = Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out bool isoverflow_);
         I256 I256result = new(result, true);
+        if ((BigInteger)left * (BigInteger)right != (BigInteger)I256result) throw new ArgumentCheckedException(nameof(right));
         if (ssign == 1 && I256result.Sign == ssign) return I256result;
         if (ssign == -1 && I256result.Sign == ssign) return I256result;
         else throw new ArgumentCheckedException(nameof(right));
@@ -311,6 +312,8 @@ namespace velrotro.DataTypes;
         // Every other dividend has a magnitude below 2^255, so dividing by MinValue truncates to
         // 0. It also keeps MinValue away from right.Abs(), which throws for it.
         if (right == MinValue) return 0;
+        // MinValue has no I256 magnitude for Abs, so that dividend is divided as a BigInteger.
+        if (left == MinValue) return (I256)((BigInteger)left / (BigInteger)right);
         // The expected quotient sign comes from Operations.SignDivision; code 0 short-circuits to
         // zero.
         int ssign = Operations.SignDivision(left.Sign, right.Sign);
@@ -375,6 +378,8 @@ namespace velrotro.DataTypes;
         // Every other dividend is smaller in magnitude than 2^255, so the remainder is the
         // dividend itself. MinValue % MinValue was already caught as equal operands.
         if (right == MinValue) return left;
+        // MinValue has no I256 magnitude for Abs, so that dividend is reduced as a BigInteger.
+        if (left == MinValue) return (I256)((BigInteger)left % (BigInteger)right);
         // The expected remainder sign comes from Operations.SignModulo; code 0 returns zero.
         int ssign = Operations.SignModulo(left.Sign, right.Sign);
         if (ssign == 0) return 0;

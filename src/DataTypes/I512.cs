@@ -408,12 +408,14 @@ namespace velrotro.DataTypes {
                 return new I512(Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 16, out _));
 
             // SignMultiplication gives the expected sign of the product, and a code of 0 returns
-            // zero at once. Unlike addition there is no -101 case, so only ±1 can succeed.
+            // zero at once. The wrapped product must also equal the exact one. Unlike addition there is no -101 case, so only ±1 can succeed.
             var signs = Operations.SignMultiplication(left.Sign, right.Sign);
             if (signs == 0) return 0;
 
             var values = Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 16, out _);
             var results = new I512(values);
+            if ((BigInteger)left * (BigInteger)right != (BigInteger)results)
+                throw new ArgumentCheckedException(nameof(right));
 
             switch (signs) {
                 case -1:
@@ -498,9 +500,10 @@ namespace velrotro.DataTypes {
             // A MinValue divisor has a larger magnitude than any other I512, so the truncated
             // quotient is 0. Returning here also keeps Abs from being called on it.
             if (right == I512.MinValue) return 0;
+            // MinValue has no I512 magnitude for Abs, so that dividend is divided as a BigInteger.
+            if (left == I512.MinValue) return (I512)((BigInteger)left / (BigInteger)right);
 
-            // From here the work is done on magnitudes, and the sign code is applied at the end. A
-            // MinValue dividend reaching this point makes Abs throw OverflowException.
+            // From here the work is done on magnitudes, and the sign code is applied at the end.
             var signs = Operations.SignDivision(left.Sign, right.Sign);
             if (signs == 0)
                 return 0;
@@ -615,6 +618,9 @@ namespace velrotro.DataTypes {
             // remainder and keeps its sign.
             if (right == I512.MinValue)
                 return left;
+            // MinValue has no I512 magnitude for Abs, so that dividend is reduced as a BigInteger.
+            if (left == I512.MinValue)
+                return (I512)((BigInteger)left % (BigInteger)right);
 
             // SignModulo gives the sign the remainder must take, and it is applied to the
             // magnitude remainder below.

@@ -1001,13 +1001,13 @@ namespace velrotro.DataTypes {
         }
 
         /// <summary>
-        /// Converts.ToUI32 splits right into 32-bit words that are compared with V0 and V1, and V2
+        /// Converts.ToUI32s splits right into 32-bit words that are compared with V0 and V1, and V2
         /// and V3 must be zero.
         /// </summary>
         public static bool operator ==(UI128 left, ulong right) {
             return (left.V[2]) == 0 && (left.V[3]) == 0 &&
-                   (left.V[0] == ((uint[])Converts.Converts.ToUI32(right))[0]) &&
-                   (left.V[1] == ((uint[])Converts.Converts.ToUI32(right))[1])
+                   (left.V[0] == ((uint[])Converts.Converts.ToUI32s(new[] { right }, 0, 1))[0]) &&
+                   (left.V[1] == ((uint[])Converts.Converts.ToUI32s(new[] { right }, 0, 1))[1])
                    ? true : false;
         }
 

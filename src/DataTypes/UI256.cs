@@ -465,10 +465,10 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     public static bool operator !=(UI256 left, uint right) => !(left == right);
     /// <summary>
     /// Requires limbs 2–7 to be zero, then compares V0 and V1 with the two 32-bit words that
-    /// Converts.ToUI32 produces from right.
+    /// Converts.ToUI32s produces from right.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static bool operator ==(UI256 left, ulong right) { if(left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0) { var r = Converts.Converts.ToUI32(right); if(left.V[0] == r[0] && left.V[1] == r[1]) return true; } return false; }
+    public static bool operator ==(UI256 left, ulong right) { if(left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0) { var r = Converts.Converts.ToUI32s(new[] { right }, 0, 1); if(left.V[0] == r[0] && left.V[1] == r[1]) return true; } return false; }
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static bool operator !=(UI256 left, ulong right) => !(left == right);
     /// <summary>

@@ -7,6 +7,7 @@
  */
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using static velrotro.Converts.Converts;
 
 namespace velrotro.Extentions
 {
@@ -145,6 +146,33 @@ namespace velrotro.Extentions
                 // so the whole byte range ends up reversed. For two 4-byte elements over b0..b7,
                 // dst gets b7 b6 b5 b4 and then b3 b2 b1 b0.
                 dst[startdst + countdst - i - 1] = FromBytes<T>(src, startsrc + i * size, false);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        [SkipLocalsInit]
+        private static unsafe void SpanCopyLE<T>(in ReadOnlySpan<T> src, in int startsrc, in Span<byte> dst, in int startdst, in int countsrc)
+         where T : unmanaged
+        {
+            int size = sizeof(T);
+            // Element i lands at byte startdst + i * sizeof(T) in the machine's byte order.
+            for (int i = 0; i < countsrc; i++)
+            {
+                ToBytesLE<T>(src[startsrc + i]).CopyTo(dst.Slice(startdst + i * size, size));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        [SkipLocalsInit]
+        private static unsafe void SpanCopyBE<T>(in ReadOnlySpan<T> src, in int startsrc, in Span<byte> dst, in int startdst, in int countsrc)
+         where T : unmanaged
+        {
+            int size = sizeof(T);
+            for (int i = 0; i < countsrc; i++)
+            {
+                // The last element comes first and each element's bytes are reversed, so the
+                // whole byte range is reversed, the inverse of the byte-to-T SpanCopyBE above.
+                ToBytesBE<T>(src[startsrc + countsrc - i - 1]).CopyTo(dst.Slice(startdst + i * size, size));
             }
         }
 

@@ -2,8 +2,8 @@
  * Pins an array of primitive values or of the six large integer types, hands out its unmanaged
  * address and unpins it on disposal. The constructor checks the element type and records its
  * marshalled size. NewInit pins an array and releases any earlier pin first. Ptr and the implicit
- * nint conversion give the address, ToValues gives a copy, and all three throw
- * ObjectDisposedException once disposed.
+ * nint conversion give the address, ToValues gives a copy, ToArray its raw bytes, and all four
+ * throw ObjectDisposedException once disposed.
  */
 using System;
 using System.Linq;
@@ -68,6 +68,17 @@ namespace velrotro.Pointers
             AssertGcIPtr(false);
             // LINQ ToArray copies, so edits to the result leave the pinned array unchanged.
             return PinnedArray.Target is null ? Array.Empty<T>() : ((T[])PinnedArray.Target).ToArray();
+        }
+
+        /// <summary>
+        /// A copy of the pinned array's raw bytes, TypeSize for each element in array order.
+        /// </summary>
+        public byte[] ToArray()
+        {
+            AssertGcIPtr(false);
+            byte[] bytes = new byte[Target.Length * TypeSize];
+            Marshal.Copy(Ptr, bytes, 0, bytes.Length);
+            return bytes;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
