@@ -1,0 +1,125 @@
+using System.Numerics;
+using velrotro.DataTypes;
+using velrotro.Extentions;
+using velrotro.Pointers;
+using Xunit;
+
+namespace velrotro.Tests;
+
+public class ConversionTests
+{
+    private static byte[] LittleEndianBytes(Kind kind, BigInteger value)
+    {
+        if (value < 0) value += BigInteger.One << kind.Bits;
+        byte[] bytes = value.ToByteArray(isUnsigned: true);
+        Array.Resize(ref bytes, kind.Bits / 8);
+        return bytes;
+    }
+
+    private static BigInteger BigIntegerOf(Kind kind, byte[] bytes, bool littleendian) => kind.Name switch
+    {
+        "UI128" => (BigInteger)new UI128(bytes, littleendian),
+        "I128" => (BigInteger)new I128(bytes, littleendian),
+        "UI256" => (BigInteger)new UI256(bytes, littleendian),
+        "I256" => (BigInteger)new I256(bytes, littleendian),
+        "UI512" => (BigInteger)new UI512(bytes, littleendian),
+        _ => (BigInteger)new I512(bytes, littleendian),
+    };
+
+    [Theory]
+    [MemberData(nameof(Kind.Names), MemberType = typeof(Kind))]
+    public void TextRoundTripsThroughToStringAndParse(string name)
+    {
+        var kind = Kind.Of(name);
+        var parse = kind.Type.GetMethod("Parse", new[] { typeof(string) });
+        var tryParse = kind.Type.GetMethod("TryParse", new[] { typeof(string), kind.Type.MakeByRefType() });
+        foreach (var x in kind.Samples())
+        {
+            object value = kind.From(x);
+            Assert.Equal(x.ToString(), value.ToString());
+            Assert.Equal(x, kind.To(parse.Invoke(null, new object[] { x.ToString() })));
+        }
+        var args = new object[] { "12a", null };
+        Assert.False((bool)tryParse.Invoke(null, args));
+    }
+
+    [Theory]
+    [MemberData(nameof(Kind.Names), MemberType = typeof(Kind))]
+    public void BytesAndWordsExportAndImportInBothOrders(string name)
+    {
+        var kind = Kind.Of(name);
+        foreach (var x in kind.Samples())
+        {
+            var value = (dynamic)kind.From(x);
+            var intx = (object)value;
+            byte[] little = LittleEndianBytes(kind, x);
+            byte[] big = little.Reverse().ToArray();
+            var toArray = kind.Type.GetMethod("ToArray", new[] { typeof(bool).MakeByRefType() });
+            var toValues = kind.Type.GetMethod("ToValues", new[] { typeof(bool).MakeByRefType() });
+            Assert.Equal(little, (byte[])toArray.Invoke(intx, new object[] { true }));
+            Assert.Equal(big, (byte[])toArray.Invoke(intx, new object[] { false }));
+            uint[] words = Enumerable.Range(0, kind.Bits / 32).Select(i => BitConverter.ToUInt32(little, 4 * i)).ToArray();
+            Assert.Equal(words, (uint[])toValues.Invoke(intx, new object[] { true }));
+            Assert.Equal(words.Reverse(), (uint[])toValues.Invoke(intx, new object[] { false }));
+            Assert.Equal(x, BigIntegerOf(kind, little, true));
+            Assert.Equal(x, BigIntegerOf(kind, big, false));
+        }
+    }
+
+    [Fact]
+    public void WideningKeepsNonNegativeValuesAndNarrowingWraps()
+    {
+        var x = (BigInteger.One << 200) + (BigInteger.One << 100) + 12345;
+        UI512 wide = x;
+        Assert.Equal(x & ((BigInteger.One << 128) - 1), (BigInteger)(UI128)wide);
+        Assert.Equal(x, (BigInteger)(I512)(UI256)(I256)wide);
+        Assert.Equal((BigInteger)12345, (BigInteger)(I128)(UI128)12345u);
+        Assert.Equal((ulong)(x & ulong.MaxValue), (ulong)wide);
+        Assert.Equal(1e60, (double)(UI256)(BigInteger)1e60);
+    }
+
+    [Fact]
+    public void EqualityWithUlongComparesTheLowTwoWords()
+    {
+        ulong value = 0x0000_0001_0000_0002UL;
+        Assert.True(new UI128(value) == value);
+        Assert.False(new UI128(value) == value + 1);
+        Assert.True(new UI256(value) == value);
+        Assert.False((new UI256(value) | (UI256)(BigInteger.One << 100)) == value);
+    }
+
+    [Fact]
+    public void PointersHandTheValuesBackThroughTheirBytes()
+    {
+        var value = I256.MinValue + 12345;
+        using (var pinned = (GcIPtr<I256>)value)
+        {
+            I256 back = pinned;
+            Assert.Equal(value, back);
+            Assert.Equal(value.ToArray(), pinned.ToArray());
+        }
+        var unmanaged = (UsIPtr<UI512>)UI512.MaxValue;
+        UI512 copy = unmanaged;
+        Assert.Equal(UI512.MaxValue, copy);
+        unmanaged.Dispose();
+        Assert.Throws<ObjectDisposedException>(() => unmanaged.ToArray());
+    }
+
+    [Fact]
+    public void ConcatLaysArraysOutInArgumentOrder()
+    {
+        Assert.Equal(new[] { 1, 2, 3 }, ExtentionMethodes.ConcatUnmanaged(new[] { 1, 2 }, new[] { 3 }));
+        Assert.Equal(new[] { UI128.One, UI128.Zero }, ExtentionMethodes.ConcatsStruct(new[] { UI128.One }, new[] { UI128.Zero }));
+    }
+
+    [Fact]
+    public void InterfaceMembersForwardToTheType()
+    {
+        IIntX<UI256> value = (UI256)0x0102u;
+        Assert.Equal(new byte[] { 2, 1 }, value.ToArray(true)[..2]);
+        Assert.Equal("102", value.ToString("X").TrimStart('0'));
+        Span<byte> target = new byte[32];
+        value.CopyTo(target, false);
+        Assert.Equal(1, target[30]);
+    }
+}
