@@ -48,14 +48,13 @@ public class ConversionTests
     public void BytesAndWordsExportAndImportInBothOrders(string name)
     {
         var kind = Kind.Of(name);
+        var toArray = kind.Type.GetMethod("ToArray", new[] { typeof(bool).MakeByRefType() });
+        var toValues = kind.Type.GetMethod("ToValues", new[] { typeof(bool).MakeByRefType() });
         foreach (var x in kind.Samples())
         {
-            var value = (dynamic)kind.From(x);
-            var intx = (object)value;
+            object intx = kind.From(x);
             byte[] little = LittleEndianBytes(kind, x);
             byte[] big = little.Reverse().ToArray();
-            var toArray = kind.Type.GetMethod("ToArray", new[] { typeof(bool).MakeByRefType() });
-            var toValues = kind.Type.GetMethod("ToValues", new[] { typeof(bool).MakeByRefType() });
             Assert.Equal(little, (byte[])toArray.Invoke(intx, new object[] { true }));
             Assert.Equal(big, (byte[])toArray.Invoke(intx, new object[] { false }));
             uint[] words = Enumerable.Range(0, kind.Bits / 32).Select(i => BitConverter.ToUInt32(little, 4 * i)).ToArray();
