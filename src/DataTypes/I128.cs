@@ -1196,15 +1196,15 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static explicit operator double(I128 value) => (double)(BigInteger)value;
         /// <summary>
-        /// The unchecked result keeps the low 96 bits by ANDing with decimal.MaxValue (2^96 − 1),
-        /// so 2^96 + 5 becomes 5. Checked throws ArgumentCheckedException outside the decimal range
-        /// and otherwise returns the same masked value.
+        /// The unchecked result keeps the sign and the low 96 bits of the magnitude by ANDing it with
+        /// decimal.MaxValue (2^96 − 1), so 2^96 + 5 becomes 5 and −5 stays −5. Checked throws
+        /// ArgumentCheckedException outside the decimal range and otherwise returns the same value.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static explicit operator decimal(I128 value)
         {
-            decimal valueMax = (decimal)((BigInteger)value & (BigInteger)decimal.MaxValue);
+            decimal valueMax = (decimal)BigInteger.CopySign(BigInteger.Abs((BigInteger)value) & (BigInteger)decimal.MaxValue, (BigInteger)value);
             if (!Checked)
                 return valueMax;
             return (BigInteger)value < (BigInteger)decimal.MinValue || (BigInteger)value > (BigInteger)decimal.MaxValue
@@ -1215,7 +1215,7 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static explicit operator float(I128 value)
         {
-            float valueMax = (float)((BigInteger)value & (BigInteger)float.MaxValue);
+            float valueMax = (float)(BigInteger)value;
             if (!Checked)
                 return valueMax;
             return (BigInteger)value < (BigInteger)float.MinValue || (BigInteger)value > (BigInteger)float.MaxValue

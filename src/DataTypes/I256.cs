@@ -962,9 +962,9 @@ namespace velrotro.DataTypes;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator decimal(I256 value)
     {
-        // decimal.MaxValue is 2^96 - 1, so the AND keeps the low 96 bits. Example: 2^96 + 7 gives
-        // 7 with Checked off.
-        decimal result = (decimal)((BigInteger)value & (BigInteger)decimal.MaxValue);
+        // decimal.MaxValue is 2^96 - 1, so the AND keeps the low 96 bits of the magnitude, and the
+        // sign is put back. Example: 2^96 + 7 gives 7 with Checked off.
+        decimal result = (decimal)BigInteger.CopySign(BigInteger.Abs((BigInteger)value) & (BigInteger)decimal.MaxValue, (BigInteger)value);
         if (!Checked) return result;
         // Under Checked, values outside decimal's range throw ArgumentCheckedException; 2^96 + 7
         // is rejected here.
@@ -973,7 +973,7 @@ namespace velrotro.DataTypes;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator float(I256 value)
     {
-        float result = (float)((BigInteger)value & (BigInteger)float.MaxValue);
+        float result = (float)(BigInteger)value;
         if (!Checked) return result;
         if ((BigInteger)value < (BigInteger)float.MinValue || (BigInteger)value > (BigInteger)float.MaxValue) throw new ArgumentCheckedException(nameof(value));
         return result;

@@ -1682,22 +1682,22 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static explicit operator decimal(I512 value) {
-            // The value is ANDed with decimal.MaxValue, which is 2^96 − 1, keeping only the low 96
-            // bits. Example: 2^96 + 5 becomes 5 when unchecked.
-            var val = (decimal)(((BigInteger)value) & (BigInteger)decimal.MaxValue);
+            // The magnitude is ANDed with decimal.MaxValue, which is 2^96 − 1, keeping only its low 96
+            // bits and the sign. Example: 2^96 + 5 becomes 5 when unchecked.
+            var val = (decimal)BigInteger.CopySign(BigInteger.Abs((BigInteger)value) & (BigInteger)decimal.MaxValue, (BigInteger)value);
             if (!Checked) {
                 return val;
             }
 
             // Checked compares the full value against the decimal limits and throws outside them.
-            // For non-negative values inside the range the 96-bit mask changes nothing.
+            // For values inside the range the 96-bit mask changes nothing.
             return ((BigInteger)value) < (BigInteger)decimal.MinValue || ((BigInteger)value) > (BigInteger)decimal.MaxValue ? throw new ArgumentCheckedException(nameof(value)) : (decimal)val;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static explicit operator float(I512 value) {
-            var val = (float)(((BigInteger)value) & (BigInteger)float.MaxValue);
+            var val = (float)(BigInteger)value;
             if (!Checked) {
                 return val;
             }
@@ -1931,8 +1931,9 @@ namespace velrotro.DataTypes {
             var hexResult = FromHexString(value);
 
             var buffer = new byte[TypeSize];
-            // The decoded bytes go to the start of a zero-filled 64-byte buffer in the order
-            // FromHexString produced them. This path always returns true.
+            // FromHexString produces the most significant byte first; reversed, the bytes go to the
+            // start of a zero-filled 64-byte buffer. This path always returns true.
+            Array.Reverse(hexResult);
             Array.Copy(hexResult, buffer, hexResult.Length);
 
             result = new I512(buffer);

@@ -1591,9 +1591,9 @@ namespace velrotro.DataTypes {
 
         public static explicit operator float(UI128 value) {
 
-            // Checked throws for values above float.MaxValue; otherwise the result comes from the
-            // masked BigInteger.
-            var f = (float)((BigInteger)value & (BigInteger)float.MaxValue);
+            // Checked throws for values above float.MaxValue; otherwise the result is the BigInteger
+            // rounded to float.
+            var f = (float)(BigInteger)value;
             return !Checked ? f :
                 (f < 0 || (BigInteger)value > (BigInteger)float.MaxValue)
                     ? throw new Exceptions.ArgumentCheckedException("value") :
@@ -1958,8 +1958,9 @@ namespace velrotro.DataTypes {
             }
 
             var b = GetBytesFromHexString(chars);
-            // The decoded bytes are copied to the front of a zeroed 16-byte buffer, so shorter
-            // input leaves the remaining bytes zero.
+            // The decoded bytes come most significant first; reversed, they are copied to the front
+            // of a zeroed 16-byte buffer, so "1FF" gives 511 and shorter input leaves the rest zero.
+            Array.Reverse(b);
             byte[] newbytes = new byte[TypeSize];
             Array.Copy(b, newbytes, b.Length);
 

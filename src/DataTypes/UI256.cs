@@ -812,7 +812,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static explicit operator float(UI256 value)
     {
-        var result = (float)((BigInteger)value & (BigInteger)float.MaxValue);
+        var result = (float)(BigInteger)value;
         if(!Checked) return result;
         // Under Checked, values above float.MaxValue throw ArgumentCheckedException.
         if(result < 0 || (BigInteger)value > (BigInteger)float.MaxValue) throw new ArgumentCheckedException(nameof(value));

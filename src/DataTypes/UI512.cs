@@ -1671,7 +1671,7 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static explicit operator Single(UI512 value)
         {
-            Single result = (Single)(Single)((BigInteger)value & (BigInteger)Single.MaxValue);
+            Single result = (Single)(BigInteger)value;
             return Checked
                 ? result < 0 || (BigInteger)value > (BigInteger)Single.MaxValue ? throw new ArgumentCheckedException(nameof(value)) : result
                 : result;
@@ -1966,11 +1966,12 @@ namespace velrotro.DataTypes
             // of returning false. Exactly 128 digits, counted after underscore removal, are
             // allowed.
             if (value.Length > 128) { throw new OverflowException(); }
-            // The digit pairs become bytes in string order. They are copied to the front of a
-            // zeroed 64-byte buffer, which the byte constructor reads with its default
-            // little-endian flag, so the first pair fills byte 0. Whenever this method does not
-            // throw, it returns true.
+            // The digit pairs become bytes in string order, most significant first. Reversed, they
+            // are copied to the front of a zeroed 64-byte buffer, which the byte constructor reads
+            // with its default little-endian flag, so the last pair fills byte 0. Whenever this
+            // method does not throw, it returns true.
             byte[] data = FromHexString(value);
+            Array.Reverse(data);
             Byte[] b = new Byte[TypeSize];
             Array.Copy(data, b, data.Length);
             result = new UI512(b);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Numerics;
 using velrotro.DataTypes;
 using velrotro.Extentions;
@@ -6,6 +7,7 @@ using Xunit;
 
 namespace velrotro.Tests;
 
+[Collection("Checked")]
 public class ConversionTests
 {
     private static byte[] LittleEndianBytes(Kind kind, BigInteger value)
@@ -41,6 +43,38 @@ public class ConversionTests
         }
         var args = new object[] { "12a", null };
         Assert.False((bool)tryParse.Invoke(null, args));
+    }
+
+    [Theory]
+    [MemberData(nameof(Kind.Names), MemberType = typeof(Kind))]
+    public void HexTextParsesBackMostSignificantDigitFirst(string name)
+    {
+        var kind = Kind.Of(name);
+        var parse = kind.Type.GetMethod("Parse", new[] { typeof(string), typeof(NumberStyles) });
+        var toString = kind.Type.GetMethod("ToString", new[] { typeof(string).MakeByRefType() });
+        Assert.Equal((BigInteger)511, kind.To(parse.Invoke(null, new object[] { "0x1FF", NumberStyles.None })));
+        foreach (var x in kind.Samples())
+        {
+            var hex = toString.Invoke(kind.From(x), new object[] { "X" });
+            Assert.Equal(x, kind.To(parse.Invoke(null, new object[] { hex, NumberStyles.HexNumber })));
+        }
+    }
+
+    [Theory]
+    [MemberData(nameof(Kind.Names), MemberType = typeof(Kind))]
+    public void FloatAndDecimalKeepTheValueAndItsSign(string name)
+    {
+        var kind = Kind.Of(name);
+        var values = kind.Signed ? new BigInteger[] { 300, -5, BigInteger.One << 100 } : new BigInteger[] { 300, BigInteger.One << 100 };
+        foreach (var x in values)
+            Assert.Equal((float)x, (float)kind.From(x));
+        var beyondDecimal = (BigInteger.One << 96) + 5;
+        Assert.Equal(5m, (decimal)kind.From(beyondDecimal));
+        if (!kind.Signed) return;
+        Assert.Equal(-5m, (decimal)kind.From(-beyondDecimal));
+        kind.SetChecked(true);
+        try { Assert.Equal(-5m, (decimal)kind.From(-5)); }
+        finally { kind.SetChecked(false); }
     }
 
     [Theory]
