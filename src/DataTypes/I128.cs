@@ -622,8 +622,8 @@ namespace velrotro.DataTypes
 
         /// <summary>
         /// A count of 0 or a zero value returns the input. A negative count becomes a left shift by
-        /// its absolute value, and -1 stays -1. The count is then reduced with &amp; 31, so counts
-        /// act modulo 32: a shift of 33 moves by 1 and a shift of 32 by 0.
+        /// its absolute value, and -1 stays -1. The count is then reduced with &amp; 127, so counts
+        /// act modulo 128: a shift of 129 moves by 1 and a shift of 128 by 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -635,7 +635,7 @@ namespace velrotro.DataTypes
                 return value;
             if (shiftr < 0) return value << -shiftr;
             if (value.IsMinusOne) return value;
-            shiftr &= 31;
+            shiftr &= 127;
             uint[] values;
             int sign = value.Sign;
             // Negative values other than MinValue use the RightShift overload that takes a fill
@@ -654,7 +654,7 @@ namespace velrotro.DataTypes
         }
         /// <summary>
         /// Mirrors &gt;&gt; for a zero count, a zero value and negative counts, and applies the
-        /// same &amp; 31 reduction. LeftShift keeps four words, and the result is not tested for
+        /// same &amp; 127 reduction. LeftShift keeps four words, and the result is not tested for
         /// lost bits or a sign change, whatever Checked is.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -666,7 +666,7 @@ namespace velrotro.DataTypes
             if (value.Sign == 0)
                 return value;
             if (shiftl < 0) return value >> -shiftl;
-            shiftl &= 31;
+            shiftl &= 127;
             uint[] values = velrotro.Mathematics.Operations.LeftShift(value.V.ToValues(true), shiftl, 4);
             return new I128(values, true);
         }
@@ -947,16 +947,16 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static implicit operator I128(GcIPtr<I128> value) => new(value.ToArray(), true);
         /// <summary>
-        /// Unchecked, ToI128 is called with calc_multiple true and no range test. Checked, the
-        /// accepted range is [−2^127, 2^127). 2^127 itself throws ArgumentCheckedException, while
-        /// −2^127 passes to ToI128 with calc_multiple false.
+        /// Unchecked, ToI128 is called with calc_multiple false and no range test, so the value
+        /// wraps modulo 2^128. Checked, the accepted range is [−2^127, 2^127). 2^127 itself throws
+        /// ArgumentCheckedException, while −2^127 passes to ToI128 with calc_multiple false.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator I128(BigInteger value)
         {
             if (!Checked)
-                return ToI128(value, true);
+                return ToI128(value, false);
             BigInteger u128max = BigInteger.One << 127;
             BigInteger u128min = -(BigInteger.One << 127);
             return value >= u128min && value < u128max ? ToI128(value, false) : throw new ArgumentCheckedException(nameof(value));
@@ -1112,7 +1112,7 @@ namespace velrotro.DataTypes
                 return (short)value.V.V0;
             if (value < short.MinValue || value > short.MaxValue)
                 throw new ArgumentCheckedException(nameof(value));
-            return checked((short)value.V.V0);
+            return (short)value.V.V0;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1122,7 +1122,7 @@ namespace velrotro.DataTypes
                 return (int)value.V.V0;
             if (value < int.MinValue || value > int.MaxValue)
                 throw new ArgumentCheckedException(nameof(value));
-            return checked((int)value.V.V0);
+            return (int)value.V.V0;
         }
         /// <summary>
         /// The 64-bit result is built from V.V1 shifted left by 32, ORed with V.V0, before any
@@ -1147,7 +1147,7 @@ namespace velrotro.DataTypes
                 return (sbyte)value.V.V0;
             if (value < sbyte.MinValue || value > sbyte.MaxValue)
                 throw new ArgumentCheckedException(nameof(value));
-            return checked((sbyte)value.V.V0);
+            return (sbyte)value.V.V0;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1424,6 +1424,8 @@ namespace velrotro.DataTypes
         {
             result = Zero;
             string value = _value.Replace("_", string.Empty);
+            if (value.Length == 0 || value == "-")
+                return false;
             bool negativeSigned = value[0] == '-';
             if (value[0] == '-')
                 value = value[1..];
@@ -1445,14 +1447,18 @@ namespace velrotro.DataTypes
             return true;
         }
         /// <summary>
-        /// Underscores are removed, then input longer than 32 hex digits throws OverflowException
-        /// instead of returning false. Exactly 32 digits fill the 16 bytes.
+        /// Underscores are removed, and any other non-hex character returns false. Input longer
+        /// than 32 hex digits throws OverflowException instead of returning false. Exactly 32
+        /// digits fill the 16 bytes.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         private static bool TryParseHex(string _value, out I128 result)
         {
+            result = Zero;
             string value = _value.Replace("_", string.Empty);
+            if (!value.All(char.IsAsciiHexDigit))
+                return false;
             if (value.Length > 32)
                 throw new OverflowException();
             byte[] hstb_valueslittle = FromHexString(value);

@@ -503,9 +503,9 @@ namespace velrotro.DataTypes;
         if (shiftr < 0) return value << -shiftr;
         // Shifting -1 right arithmetically gives -1 again, so it is returned as-is.
         if (value.IsMinusOne) return value;
-        // Only the low six bits of the count are kept: >> 65 shifts by 1 and >> 64 by 0. No single
-        // call moves bits by more than 63 places.
-        shiftr &= 63;
+        // Only the low eight bits of the count are kept: >> 257 shifts by 1 and >> 256 by 0. No
+        // single call moves bits by more than 255 places.
+        shiftr &= 255;
         uint[] result;
         int sign = value.Sign;
         // Negative values other than MinValue are shifted with a fill word, then run through a
@@ -535,8 +535,8 @@ namespace velrotro.DataTypes;
         if (value.Sign == 0) return value;
         // A negative count delegates to the right shift with the count negated.
         if (shiftl < 0) return value >> -shiftl;
-        // Counts are reduced modulo 64 here as well, so << 70 shifts by 6.
-        shiftl &= 63;
+        // Counts are reduced modulo 256 here as well, so << 260 shifts by 4.
+        shiftl &= 255;
         // Checked is not consulted. The result is whatever LeftShift returns for eight words, even
         // if the sign bit changes.
         return new(Operations.LeftShift(value.V.ToValues(), shiftl, 8), true);
@@ -788,8 +788,8 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static implicit operator I256(BigInteger value)
     {
         // With Checked off, ToI256 maps the value into 256 bits with its second argument set to
-        // true.
-        if (!Checked) return ToI256(value, true);
+        // false, so the value wraps modulo 2^256.
+        if (!Checked) return ToI256(value, false);
         // These locals shadow the static MaxValue and MinValue properties. Here MaxValue is the
         // exclusive bound 2^255 and MinValue the inclusive bound -2^255, both as BigInteger.
         BigInteger MaxValue = BigInteger.One << 255;
@@ -834,9 +834,10 @@ namespace velrotro.DataTypes;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static implicit operator I256(I128 value)
     {
-        // The 16 source bytes fill the low half of a zeroed 32-byte buffer, and the upper 16 bytes
-        // stay zero whatever the sign of value.
+        // The 16 source bytes fill the low half of a 32-byte buffer, and the upper 16 bytes carry
+        // the sign: zero for a non-negative value, 0xFF for a negative one.
         byte[] results = new byte[TypeSize];
+        if (value.Sign < 0) Array.Fill(results, (byte)0xFF);
         Array.Copy(value.ToArray(), results, 16);
         return new(results, true);
     }
@@ -903,15 +904,15 @@ namespace velrotro.DataTypes;
     {
         if (!Checked) return (short)value.V.V0;
         // The range test uses the signed I256 comparisons against short's limits; the result is
-        // then taken from the lowest word with a checked cast.
+        // then taken from the lowest word, whose low bits hold a negative value in range too.
         if (value < short.MinValue || value > short.MaxValue) throw new ArgumentCheckedException(nameof(value));
-        return checked((short)value.V.V0);
+        return (short)value.V.V0;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator int(I256 value)
     {
         if (!Checked) return (int)value.V.V0;
         if (value < int.MinValue || value > int.MaxValue) throw new ArgumentCheckedException(nameof(value));
-        return checked((int)value.V.V0);
+        return (int)value.V.V0;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator long(I256 value)
     {
@@ -928,7 +929,7 @@ namespace velrotro.DataTypes;
     {
         if (!Checked) return (sbyte)value.V.V0;
         if (value < sbyte.MinValue || value > sbyte.MaxValue) throw new ArgumentCheckedException(nameof(value));
-        return checked((sbyte)value.V.V0);
+        return (sbyte)value.V.V0;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator ushort(I256 value)
     {
@@ -1001,7 +1002,7 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)] public int CompareTo(object? obj)
     {
         // Any argument that is not a boxed I256, null included, throws InvalidOperationException.
-        if (obj is I256 I256res) return V.CompareTo(I256res.V);
+        if (obj is I256 I256res) return CompareTo(I256res);
         else throw new InvalidOperationException();
     }
     /// <summary>
@@ -1163,6 +1164,7 @@ namespace velrotro.DataTypes;
         result = Zero;
         // Underscores are removed anywhere, so "1_000" parses as 1000.
         string value = _value.Replace("_", string.Empty);
+        if (value.Length == 0 || value == "-") return false;
         bool IsNegative = value[0] == '-';
         if (value[0] == '-') value = value[1..];
         foreach (uint digit in value)
@@ -1188,8 +1190,11 @@ namespace velrotro.DataTypes;
     /// </summary>
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] static bool TryParseHex(string _value, out I256 result)
     {
-        // Underscores are stripped here as in the decimal path.
+        result = Zero;
+        // Underscores are stripped here as in the decimal path; any other non-hex character,
+        // a sign included, returns false.
         string value = _value.Replace("_", string.Empty);
+        if (!value.All(char.IsAsciiHexDigit)) return false;
         // 64 hex digits fill 32 bytes. Longer text throws OverflowException rather than returning
         // false, even if the extra digits are leading zeros.
         if (value.Length > 64) throw new OverflowException();

@@ -918,10 +918,10 @@ namespace velrotro.DataTypes {
             if (value.IsMinusOne)
                 return value;
 
-            // Only the low seven bits of the count are kept, so the effective shift is 0 to 127.
-            // Example: 130 & 127 = 2, so value >> 130 behaves like value >> 2. A count of 128
+            // Only the low nine bits of the count are kept, so the effective shift is 0 to 511.
+            // Example: 514 & 511 = 2, so value >> 514 behaves like value >> 2. A count of 512
             // becomes 0.
-            shiftr &= 127;
+            shiftr &= 511;
 
             uint[] uiq;
             var sign = value.Sign;
@@ -952,9 +952,9 @@ namespace velrotro.DataTypes {
             if (shiftl < 0)
                 return value >> -shiftl;
 
-            // The count is masked to 0–127 as in right shift, and no Checked test is made. Bits
+            // The count is masked to 0–511 as in right shift, and no Checked test is made. Bits
             // pushed past bit 511 are whatever Operations.LeftShift does with them.
-            shiftl &= 127;
+            shiftl &= 511;
             var uiq = Operations.LeftShift(value.V.ToValues(), shiftl, 16);
             return new I512(uiq);
         }
@@ -1416,10 +1416,10 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator I512(BigInteger value) {
-            // Unchecked conversion calls ToI512 with calc_multiple set to true and skips any range
-            // test.
+            // Unchecked conversion calls ToI512 with calc_multiple set to false, so the value wraps
+            // modulo 2^512, and skips any range test.
             if (!Checked) {
-                return ToI512(value, true);
+                return ToI512(value, false);
             }
 
             // Checked conversion accepts -2^511 ≤ value < 2^511 and throws otherwise. Example:
@@ -1474,10 +1474,11 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator I512(I128 value) {
-            // The 16 bytes from I128.ToArray fill the first 16 bytes of a zeroed 64-byte buffer,
-            // and the other 48 bytes stay zero whatever the sign of the source. The byte
+            // The 16 bytes from I128.ToArray fill the first 16 bytes of a 64-byte buffer, and the
+            // other 48 bytes carry the sign: zero, or 0xFF for a negative source. The byte
             // constructor then reads the buffer with its little-endian default.
             var uiq = new byte[TypeSize];
+            if (value.Sign < 0) Array.Fill(uiq, (byte)0xFF);
             Array.Copy(value.ToArray(), uiq, 16);
             return new I512(uiq);
         }
@@ -1494,8 +1495,9 @@ namespace velrotro.DataTypes {
         [SkipLocalsInit]
         public static implicit operator I512(I256 value) {
             // Same pattern for 256-bit sources: 32 bytes are copied into the first half of the
-            // 64-byte buffer, and the upper 32 bytes stay zero.
+            // 64-byte buffer, and the upper 32 bytes carry the sign.
             var uiq = new byte[TypeSize];
+            if (value.Sign < 0) Array.Fill(uiq, (byte)0xFF);
             Array.Copy(value.ToArray(), uiq, 32);
             return new I512(uiq);
         }
@@ -1830,7 +1832,7 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static I512 Parse(ReadOnlySpan<char> value, NumberStyles style = NumberStyles.Integer, IFormatProvider provider = null)
-        => Parse(string.Join(string.Empty, value.ToArray()), NumberStyles.Integer, NumberFormatInfo.GetInstance(provider));
+        => Parse(string.Join(string.Empty, value.ToArray()), style, NumberFormatInfo.GetInstance(provider));
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1888,6 +1890,8 @@ namespace velrotro.DataTypes {
 
             // Underscores are removed first, so "1_000" parses as 1000.
             var value = _value.Replace("_", string.Empty);
+            if (value.Length == 0 || value == "-")
+                return false;
             // Only a leading '-' is accepted as a sign; it is noted and removed. A '+' or
             // whitespace is a non-digit and makes parsing fail.
             var negative = value[0] == '-';
@@ -1922,9 +1926,12 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         private static bool TryParseHex(string _value, out I512 result) {
-            // Underscores are removed. More than 128 hex digits throws OverflowException instead
-            // of returning false.
+            result = Zero;
+            // Underscores are removed, and any other non-hex character returns false. More than
+            // 128 hex digits throws OverflowException instead of returning false.
             var value = _value.Replace("_", string.Empty);
+            if (!value.All(char.IsAsciiHexDigit))
+                return false;
             if (value.Length > 2 * TypeSize)
                 throw new OverflowException();
 
@@ -1932,7 +1939,7 @@ namespace velrotro.DataTypes {
 
             var buffer = new byte[TypeSize];
             // FromHexString produces the most significant byte first; reversed, the bytes go to the
-            // start of a zero-filled 64-byte buffer. This path always returns true.
+            // start of a zero-filled 64-byte buffer.
             Array.Reverse(hexResult);
             Array.Copy(hexResult, buffer, hexResult.Length);
 

@@ -281,11 +281,13 @@ namespace velrotro.DataTypes {
             }
 
             // BigInteger hex output puts a leading 0 before a non-negative number whose top digit
-            // has its high bit set, so MaxValue with "X" would yield 33 characters.
+            // has its high bit set, so 255 with "X" would yield 0FF and MaxValue 33 characters.
             var s = ((BigInteger)this).ToString(format, formatprovider);
-            // When bit 127 is set and the text starts with '0', that sign digit is dropped, giving
-            // the 32 hex digits of a full-width value.
-            if(((((ulong)this.V3 << 32) | (ulong)this.V2) >> 63) == 1 && s[0] == '0') {
+            // For X and x that sign digit is dropped when the text is longer than one digit and
+            // than the requested precision, giving FF for 255 and the 32 hex digits of MaxValue,
+            // while X4 still pads 255 to 00FF.
+            int.TryParse(format.AsSpan(1), out var digits);
+            if((format[0] == 'X' || format[0] == 'x') && s[0] == '0' && s.Length > Math.Max(1, digits)) {
 
                 return s[1..];
             }
@@ -1349,11 +1351,11 @@ namespace velrotro.DataTypes {
         }
 
         /// <summary>
-        /// Unchecked reduces any BigInteger into 128 bits through ToUI128 with multiple handling
-        /// on; checked accepts only 0 through 2^128 - 1 and converts without it.
+        /// Unchecked reduces any BigInteger modulo 2^128 through ToUI128 with multiple handling
+        /// off; checked accepts only 0 through 2^128 - 1 and converts the same way.
         /// </summary>
         public static implicit operator UI128(BigInteger value) {
-            return !Checked ? ToUI128(value, true) :
+            return !Checked ? ToUI128(value, false) :
                 (value.Sign >= 0 && value < (BigInteger.One << 128)) ? new UI128(ToUI128(value).V, true) :
                 throw new Exceptions.ArgumentCheckedException("value");
         }
@@ -1944,13 +1946,15 @@ namespace velrotro.DataTypes {
         }
 
         /// <summary>
-        /// Returns true on every input it does not throw on, since characters are converted without
-        /// being validated.
+        /// Returns false when a character other than a hex digit or an underscore is found.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private static bool TryParseHex(string _value, out UI128 result) {
-
+            result = Zero;
             var chars = _value.Replace("_", string.Empty);
+            if(!chars.All(char.IsAsciiHexDigit)) {
+                return false;
+            }
             // More than 32 hex digits cannot fit 16 bytes and throw OverflowException rather than
             // returning false.
             if(chars.Length > 32) {

@@ -546,15 +546,15 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static bool operator <(UI256 left, uint right) => left.V[1] == 0 && left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0 && left.V[0] < right;
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static bool operator >(UI256 left, uint right) => left.V[1] == 0 && left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0 && left.V[0] > right;
+    public static bool operator >(UI256 left, uint right) => !(left <= right);
     /// <summary>
     /// False as soon as any higher limb is set, because such a value exceeds every uint; otherwise
-    /// only V0 is compared.
+    /// only V0 is compared. &gt; and &gt;= are the negations of &lt;= and &lt;.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static bool operator <=(UI256 left, uint right) => left.V[1] == 0 && left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0 && left.V[0] <= right;
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static bool operator >=(UI256 left, uint right) => left.V[1] == 0 && left.V[2] == 0 && left.V[3] == 0 && left.V[4] == 0 && left.V[5] == 0 && left.V[6] == 0 && left.V[7] == 0 && left.V[0] >= right;
+    public static bool operator >=(UI256 left, uint right) => !(left < right);
     /// <summary>
     /// Widens the ulong to UI256 and compares with the full 256-bit operator.
     /// </summary>
@@ -646,12 +646,12 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     public static implicit operator UI256(GcIPtr<UI256> value) => new(value.ToArray());
 
     /// <summary>
-    /// Without Checked, ToUI256 reduces the value into 0..2^256−1 with calc_multiple set. With
+    /// Without Checked, ToUI256 reduces the value modulo 2^256 with calc_multiple unset. With
     /// Checked, only values with 0 ≤ value &lt; 2^256 are accepted and passed on unchanged;
     /// anything else throws ArgumentCheckedException.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(BigInteger value) { if(!Checked) return ToUI256(value, true); if(value.Sign >= 0 && value < BigInteger.One << 256) return ToUI256(value, false); throw new ArgumentCheckedException(nameof(value)); }
+    public static implicit operator UI256(BigInteger value) { if(!Checked) return ToUI256(value, false); if(value.Sign >= 0 && value < BigInteger.One << 256) return ToUI256(value, false); throw new ArgumentCheckedException(nameof(value)); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static explicit operator UI256(double value)
@@ -701,9 +701,10 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static implicit operator UI256(I128 value)
     {
-        // Copies the I128's 16 little-endian bytes into the low half of a 32-byte buffer, leaves
-        // the upper 16 bytes zero, and reads the buffer with the byte constructor.
-        var bytes = new byte[TypeSize]; var lend = true; Array.Copy(value.ToArray(lend), bytes, 16);
+        // Copies the I128's 16 little-endian bytes into the low half of a 32-byte buffer, fills
+        // the upper 16 bytes with the sign (0xFF when negative, so unchecked wraps modulo 2^256),
+        // and reads the buffer with the byte constructor.
+        var bytes = new byte[TypeSize]; var lend = true; if(value.Sign < 0) Array.Fill(bytes, (byte)0xFF); Array.Copy(value.ToArray(lend), bytes, 16);
         if(!Checked) return new(bytes);
         if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); return new(bytes);
     }
@@ -896,11 +897,12 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
         // Standard numeric formats go to BigInteger, which always receives a non-negative value
         // because of the extra zero byte in the conversion.
         var numString = ((BigInteger)this).ToString(format, formatprovider);
-        // Shifting the joined V7:V6 right by 63 isolates bit 255. BigInteger's hexadecimal
-        // formatting adds a leading 0 digit when the top bit of the highest digit is set, to keep
-        // the text positive. When bit 255 is set, that extra 0 is removed, so MaxValue formatted
-        // with X gives 64 F digits rather than 0 followed by 64 F.
-        if(((((ulong)V7 << TypeSize) | V6) >> 63) == 1 && numString[0] == '0')
+        // BigInteger's hexadecimal formatting adds a leading 0 digit when the top bit of the
+        // highest digit is set, to keep the text positive. For X and x that extra 0 is removed when
+        // the text is longer than one digit and than the requested precision, so 255 gives FF and
+        // MaxValue 64 F digits rather than 0 followed by 64 F, while X4 still gives 00FF.
+        int.TryParse(format.AsSpan(1), out var digits);
+        if((format[0] == 'X' || format[0] == 'x') && numString[0] == '0' && numString.Length > Math.Max(1, digits))
         {
             return numString[1..];
         }
@@ -1051,9 +1053,11 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     private static bool TryParseHex(string _value, out UI256 result)
     {
+        result = Zero;
         // Underscores are removed before the length test, so separators do not count toward the
-        // limit.
+        // limit. Any other character that is not a hex digit makes the parse return false.
         var value = _value.Replace("_", string.Empty);
+        if(!value.All(char.IsAsciiHexDigit)) return false;
         // 64 hex digits make 32 bytes; a longer string throws OverflowException instead of
         // returning false.
         if(value.Length > 2 * TypeSize) throw new OverflowException();

@@ -1219,11 +1219,11 @@ namespace velrotro.DataTypes
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static Boolean operator >(UI512 left, UInt32 right)
-            => left.V[1] == 0U && left.V[2] == 0U && left.V[3] == 0U && left.V[4] == 0U && left.V[5] == 0U && left.V[6] == 0U && left.V[7] == 0U && left.V[8] == 0U && left.V[9] == 0U && left.V[10] == 0U && left.V[11] == 0U && left.V[12] == 0U && left.V[13] == 0U && left.V[14] == 0U && left.V[15] == 0U && left.V[0] > right;
+            => !(left <= right);
 
         /// <summary>
         /// Left is at most right only when V1–V15 are zero and V0 ≤ right, written as !(V0 &gt;
-        /// right).
+        /// right). &gt; and &gt;= are the negations of &lt;= and &lt;.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1233,7 +1233,7 @@ namespace velrotro.DataTypes
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static Boolean operator >=(UI512 left, UInt32 right)
-            => left.V[1] == 0U && left.V[2] == 0U && left.V[3] == 0U && left.V[4] == 0U && left.V[5] == 0U && left.V[6] == 0U && left.V[7] == 0U && left.V[8] == 0U && left.V[9] == 0U && left.V[10] == 0U && left.V[11] == 0U && left.V[12] == 0U && left.V[13] == 0U && left.V[14] == 0U && left.V[15] == 0U && !(left.V[0] < right);
+            => !(left < right);
 
         /// <summary>
         /// UInt64 operands are widened to a full UI512 and compared through the general UI512
@@ -1399,14 +1399,13 @@ namespace velrotro.DataTypes
 
         /// <summary>
         /// Checked mode accepts 0 ≤ value &lt; 2^512, converts it by plain reduction, and throws
-        /// for anything else. Unchecked mode calls ToUI512 with calc_multiple true: negatives wrap
-        /// (−1 becomes MaxValue), and nonzero exact multiples of 2^512 take the quotient path in
-        /// ToBigIntUI512 instead of becoming zero.
+        /// for anything else. Unchecked mode calls ToUI512 with calc_multiple false: values wrap
+        /// modulo 2^512, so −1 becomes MaxValue and exact multiples of 2^512 become zero.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator UI512(BigInteger value)
-            => Checked ? ((value >= 0) && (value < ((BigInteger)1 << 512))) ? ToUI512(value, false) : throw new ArgumentCheckedException(nameof(value)) : ToUI512(value, true);
+            => Checked ? ((value >= 0) && (value < ((BigInteger)1 << 512))) ? ToUI512(value, false) : throw new ArgumentCheckedException(nameof(value)) : ToUI512(value, false);
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1475,14 +1474,15 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static implicit operator UI512(I128 value)
         {
-            // The 64-byte buffer starts all zero. Copying the first 16 bytes of
-            // value.ToArray(true) into it leaves bytes 16–63 zero, and the byte constructor then
-            // reads the buffer with its default little-endian flag.
+            // The 64-byte buffer starts all zero, or all 0xFF for a negative value. Copying the
+            // first 16 bytes of value.ToArray(true) into it leaves bytes 16–63 as the sign, and the
+            // byte constructor then reads the buffer with its default little-endian flag.
             Byte[] b = new Byte[TypeSize];
             var t = true;
+            if (value.Sign < 0) Array.Fill(b, (Byte)0xFF);
             Array.Copy(value.ToArray(t), b, 16);
-            // Checked mode throws for a negative I128. Unchecked mode keeps the 128-bit pattern
-            // with zeros above it, so no sign extension happens.
+            // Checked mode throws for a negative I128. Unchecked mode sign-extends the 128-bit
+            // pattern, so a negative value wraps modulo 2^512 as the Int64 conversion does.
             if (Checked) { return value.Sign < 0 ? throw new ArgumentCheckedException(nameof(value)) : new UI512(b); }
             return new UI512(b);
         }
@@ -1503,9 +1503,10 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static implicit operator UI512(I256 value)
         {
-            // As for I128, but 32 bytes are copied, leaving bytes 32–63 zero.
+            // As for I128, but 32 bytes are copied, leaving bytes 32–63 as the sign.
             Byte[] b = new Byte[TypeSize];
             var t = true;
+            if (value.Sign < 0) Array.Fill(b, (Byte)0xFF);
             Array.Copy(value.ToArray(t), b, 32);
             if (Checked) { return value.Sign < 0 ? throw new ArgumentCheckedException(nameof(value)) : new UI512(b); }
             return new UI512(b);
@@ -1775,10 +1776,12 @@ namespace velrotro.DataTypes
             // All other formats are applied to the value converted to a non-negative BigInteger.
             var bi = ((BigInteger)this).ToString(format, formatprovider);
             // BigInteger's hex formats prefix a 0 when a positive number's top hex digit has its
-            // high bit set, marking it as positive. When bit 511 (the top bit of V15) is set and
-            // the string starts with 0, that digit is dropped. MaxValue with "X" comes back from
-            // BigInteger as 0 plus 128 F's, and leaves here as 128 F's.
-            return (((UInt64)V15 << 32 | V14) >> 63) == 1UL && bi[0] == '0' ? bi[1..] : bi;
+            // high bit set, marking it as positive. For X and x that digit is dropped when the
+            // string is longer than one digit and than the requested precision. MaxValue with "X"
+            // comes back from BigInteger as 0 plus 128 F's, and leaves here as 128 F's; 255 gives
+            // FF, and X4 still gives 00FF.
+            Int32.TryParse(format.AsSpan(1), out var digits);
+            return (format[0] == 'X' || format[0] == 'x') && bi[0] == '0' && bi.Length > Math.Max(1, digits) ? bi[1..] : bi;
         }
 
         /// <summary>
@@ -1961,15 +1964,17 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         private static Boolean TryParseHex(String _value, out UI512 result)
         {
+            result = Zero;
             var value = _value.Replace("_", String.Empty);
+            // A character that is not a hex digit returns false.
+            if (!value.All(Char.IsAsciiHexDigit)) { return false; }
             // More than 128 hex digits cannot fit in 64 bytes and throw OverflowException instead
             // of returning false. Exactly 128 digits, counted after underscore removal, are
             // allowed.
             if (value.Length > 128) { throw new OverflowException(); }
             // The digit pairs become bytes in string order, most significant first. Reversed, they
             // are copied to the front of a zeroed 64-byte buffer, which the byte constructor reads
-            // with its default little-endian flag, so the last pair fills byte 0. Whenever this
-            // method does not throw, it returns true.
+            // with its default little-endian flag, so the last pair fills byte 0.
             byte[] data = FromHexString(value);
             Array.Reverse(data);
             Byte[] b = new Byte[TypeSize];

@@ -68,10 +68,10 @@ namespace velrotro.Extentions
             int bytetotlen = countsrc * srcsize;
             int destcount = bytetotlen / destsize;
 
-            // The stack buffer covers the whole byte range, so its size grows with countsrc.
-            byte* bufferptr = stackalloc byte[bytetotlen];
-
-            Span<byte> buffer = new(bufferptr, bytetotlen);
+            // The buffer covers the whole byte range, so its size grows with countsrc. Up to 1024
+            // bytes it lives on the stack; a larger range goes to the heap so it cannot overflow
+            // the thread's stack.
+            Span<byte> buffer = bytetotlen <= 1024 ? stackalloc byte[bytetotlen] : new byte[bytetotlen];
 
             SpanCopyLE<TSrc>(src, startsrc, buffer, 0, countsrc);
             ReadOnlySpan<byte> readonyBuffer = buffer;
@@ -231,11 +231,13 @@ namespace velrotro.Extentions
             where TOUT : unmanaged
         {
             // Buffer.BlockCopy accepts only arrays of primitive element types, so TIN must be
-            // primitive. The copied bytes are then read as a TOUT from the front of the array.
-            byte[] data = new byte[Marshal.SizeOf(typeof(TIN))];
+            // primitive. Its managed size is copied, so a bool is one byte and a char two, into an
+            // array at least as long as a TOUT; the bytes are then read as a TOUT from its front,
+            // and a wider TOUT gets zeros above them.
+            byte[] data = new byte[Math.Max(Unsafe.SizeOf<TIN>(), Unsafe.SizeOf<TOUT>())];
             TIN[] buffer = new TIN[1];
             buffer[0] = src;
-            Buffer.BlockCopy(buffer, 0, data, 0, data.Length);
+            Buffer.BlockCopy(buffer, 0, data, 0, Unsafe.SizeOf<TIN>());
             return FromBytes<TOUT>(data);
         }
 

@@ -42,6 +42,12 @@ public class ArithmeticTests
                 Assert.Equal(x < y, (bool)(a < b));
                 Assert.Equal(x > y, (bool)(a > b));
                 Assert.Equal(x == y, (bool)(a == b));
+                Assert.Equal(x.CompareTo(y), Math.Sign(((IComparable)a).CompareTo((object)b)));
+                if (y >= 0 && y <= uint.MaxValue)
+                {
+                    Assert.Equal(x > y, (bool)(a > (uint)y));
+                    Assert.Equal(x >= y, (bool)(a >= (uint)y));
+                }
             }
         }
     }
@@ -51,9 +57,9 @@ public class ArithmeticTests
     public void ShiftsMatchBigInteger(string name)
     {
         var kind = Kind.Of(name);
-        // The signed types reduce the count modulo a quarter of their width, so the counts stay
-        // below it; the unsigned ones also shift past the whole width.
-        int[] counts = kind.Signed ? new[] { 1, 5, 31 } : new[] { 1, 31, 32, 33, 100, kind.Bits - 1, kind.Bits + 3 };
+        // The signed types reduce the count modulo their width, so the counts stay below it; the
+        // unsigned ones also shift past the whole width.
+        int[] counts = kind.Signed ? new[] { 1, 31, 32, 33, 100, kind.Bits - 1 } : new[] { 1, 31, 32, 33, 100, kind.Bits - 1, kind.Bits + 3 };
         foreach (var x in kind.Samples())
             foreach (int s in counts)
             {

@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Numerics;
 using velrotro.DataTypes;
+using velrotro.Exceptions;
 using velrotro.Extentions;
 using velrotro.Pointers;
 using Xunit;
@@ -28,6 +29,16 @@ public class ConversionTests
         _ => (BigInteger)new I512(bytes, littleendian),
     };
 
+    private static object ParseSpan(string name, ReadOnlySpan<char> text, NumberStyles style) => name switch
+    {
+        "UI128" => UI128.Parse(text, style),
+        "I128" => I128.Parse(text, style),
+        "UI256" => UI256.Parse(text, style),
+        "I256" => I256.Parse(text, style),
+        "UI512" => UI512.Parse(text, style),
+        _ => I512.Parse(text, style),
+    };
+
     [Theory]
     [MemberData(nameof(Kind.Names), MemberType = typeof(Kind))]
     public void TextRoundTripsThroughToStringAndParse(string name)
@@ -53,6 +64,11 @@ public class ConversionTests
         var parse = kind.Type.GetMethod("Parse", new[] { typeof(string), typeof(NumberStyles) });
         var toString = kind.Type.GetMethod("ToString", new[] { typeof(string).MakeByRefType() });
         Assert.Equal((BigInteger)511, kind.To(parse.Invoke(null, new object[] { "0x1FF", NumberStyles.None })));
+        Assert.Equal((BigInteger)255, kind.To(ParseSpan(name, "FF", NumberStyles.HexNumber)));
+        var tryParse = kind.Type.GetMethod("TryParse", new[] { typeof(string), kind.Type.MakeByRefType() });
+        Assert.False((bool)tryParse.Invoke(null, new object[] { "0x1G", null }));
+        // The unsigned types print no sign digit: 255 is FF, not 0FF.
+        if (!kind.Signed) Assert.Equal("FF", toString.Invoke(kind.From(255), new object[] { "X" }));
         foreach (var x in kind.Samples())
         {
             var hex = toString.Invoke(kind.From(x), new object[] { "X" });
@@ -100,7 +116,7 @@ public class ConversionTests
     }
 
     [Fact]
-    public void WideningKeepsNonNegativeValuesAndNarrowingWraps()
+    public void WideningKeepsTheValueAndNarrowingWraps()
     {
         var x = (BigInteger.One << 200) + (BigInteger.One << 100) + 12345;
         UI512 wide = x;
@@ -109,6 +125,29 @@ public class ConversionTests
         Assert.Equal((BigInteger)12345, (BigInteger)(I128)(UI128)12345u);
         Assert.Equal((ulong)(x & ulong.MaxValue), (ulong)wide);
         Assert.Equal(1e60, (double)(UI256)(BigInteger)1e60);
+        Assert.Equal((BigInteger)(-7), (BigInteger)(I256)(I128)(-7));
+        Assert.Equal((BigInteger)(-7), (BigInteger)(I512)(I128)(-7));
+        Assert.Equal((BigInteger)(-7), (BigInteger)(I512)(I256)(-7));
+        Assert.Equal((BigInteger)9, (BigInteger)((UI256)10u + (I128)(-1)));
+        Assert.Equal(UI512.MaxValue, (UI512)(I128)(-1));
+    }
+
+    [Fact]
+    public void CheckedNarrowingKeepsNegativesInRangeAndThrowsOutside()
+    {
+        foreach (var kind in Kind.All.Where(k => k.Signed))
+        {
+            kind.SetChecked(true);
+            try
+            {
+                dynamic minusFive = kind.From(-5);
+                Assert.Equal(-5, (int)minusFive);
+                Assert.Equal((short)-5, (short)minusFive);
+                Assert.Equal((sbyte)-5, (sbyte)minusFive);
+                Assert.Throws<ArgumentCheckedException>(() => (object)(int)kind.From(-(BigInteger.One << 40)));
+            }
+            finally { kind.SetChecked(false); }
+        }
     }
 
     [Fact]
@@ -143,6 +182,18 @@ public class ConversionTests
     {
         Assert.Equal(new[] { 1, 2, 3 }, ExtentionMethodes.ConcatUnmanaged(new[] { 1, 2 }, new[] { 3 }));
         Assert.Equal(new[] { UI128.One, UI128.Zero }, ExtentionMethodes.ConcatsStruct(new[] { UI128.One }, new[] { UI128.Zero }));
+    }
+
+    [Fact]
+    public void SpanCopyTakesLargeCountsAndToUnmanagedCopiesTheManagedSize()
+    {
+        var ints = new int[1 << 22];
+        ints[^1] = -1;
+        var words = new uint[ints.Length];
+        ExtentionsSpan.SpanCopy<int, uint>(ints, 0, words, 0, ints.Length);
+        Assert.Equal(uint.MaxValue, words[^1]);
+        Assert.Equal(1, ExtentionConvert.ToUnmanaged<bool, int>(true));
+        Assert.Equal(0x101u, ExtentionConvert.ToUnmanaged<char, uint>('\u0101'));
     }
 
     [Fact]
