@@ -772,8 +772,8 @@ namespace velrotro.DataTypes {
         /// <summary>
         /// Combines the two little-endian word arrays position by position.
         /// </summary>
-        public static UI128 operator &(UI128 left, UI128 rigth) {
-            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, rigth.V, 4), true);
+        public static UI128 operator &(UI128 left, UI128 right) {
+            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, right.V, 4), true);
         }
 
         public static UI128 operator &(UI128 left, I128 right) {
@@ -799,12 +799,12 @@ namespace velrotro.DataTypes {
         /// <summary>
         /// The uint operand goes to the helper as a plain uint, not as a four-word array.
         /// </summary>
-        public static UI128 operator &(UI128 left, uint rigth) {
-            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, rigth, 4), true);
+        public static UI128 operator &(UI128 left, uint right) {
+            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, right, 4), true);
         }
 
-        public static UI128 operator &(UI128 left, ulong rigth) {
-            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, new UI128(rigth).V, 4), true);
+        public static UI128 operator &(UI128 left, ulong right) {
+            return new UI128(Mathematics.Operations.BitwiseAnd(left.V, new UI128(right).V, 4), true);
         }
 
         /// <summary>
@@ -832,8 +832,8 @@ namespace velrotro.DataTypes {
         /// Bitwise OR follows the same pattern as AND, including the uint, ulong and BigInteger
         /// variants below.
         /// </summary>
-        public static UI128 operator |(UI128 left, UI128 rigth) {
-            return new UI128(Mathematics.Operations.BitwiseOr(left.V, rigth.V, 4), true);
+        public static UI128 operator |(UI128 left, UI128 right) {
+            return new UI128(Mathematics.Operations.BitwiseOr(left.V, right.V, 4), true);
         }
 
         public static UI128 operator |(UI128 left, I128 right) {
@@ -856,12 +856,12 @@ namespace velrotro.DataTypes {
             return left | (UI128)right;
         }
 
-        public static UI128 operator |(UI128 left, uint rigth) {
-            return new UI128(Mathematics.Operations.BitwiseOr(left.V, rigth, 4), true);
+        public static UI128 operator |(UI128 left, uint right) {
+            return new UI128(Mathematics.Operations.BitwiseOr(left.V, right, 4), true);
         }
 
-        public static UI128 operator |(UI128 left, ulong rigth) {
-            return new UI128(Mathematics.Operations.BitwiseOr(left.V, new UI128(rigth).V, 4), true);
+        public static UI128 operator |(UI128 left, ulong right) {
+            return new UI128(Mathematics.Operations.BitwiseOr(left.V, new UI128(right).V, 4), true);
         }
 
         public static UI128 operator |(UI128 left, BigInteger right) {
@@ -882,8 +882,8 @@ namespace velrotro.DataTypes {
         /// <summary>
         /// Bitwise XOR follows the same pattern as AND and OR.
         /// </summary>
-        public static UI128 operator ^(UI128 left, UI128 rigth) {
-            return new UI128(Mathematics.Operations.BitwiseXor(left.V, rigth.V, 4), true);
+        public static UI128 operator ^(UI128 left, UI128 right) {
+            return new UI128(Mathematics.Operations.BitwiseXor(left.V, right.V, 4), true);
         }
 
         public static UI128 operator ^(UI128 left, I128 right) {
@@ -906,12 +906,12 @@ namespace velrotro.DataTypes {
             return left ^ (UI128)right;
         }
 
-        public static UI128 operator ^(UI128 left, uint rigth) {
-            return new UI128(Mathematics.Operations.BitwiseXor(left.V, rigth, 4), true);
+        public static UI128 operator ^(UI128 left, uint right) {
+            return new UI128(Mathematics.Operations.BitwiseXor(left.V, right, 4), true);
         }
 
-        public static UI128 operator ^(UI128 left, ulong rigth) {
-            return new UI128(Mathematics.Operations.BitwiseXor(left.V, new UI128(rigth).V, 4), true);
+        public static UI128 operator ^(UI128 left, ulong right) {
+            return new UI128(Mathematics.Operations.BitwiseXor(left.V, new UI128(right).V, 4), true);
         }
 
         public static UI128 operator ^(UI128 left, BigInteger right) {

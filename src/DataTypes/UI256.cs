@@ -342,7 +342,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// ANDs the two eight-word copies limb by limb.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator &(UI256 left, UI256 rigth) => new(Operations.BitwiseAnd(left.V, rigth.V, 8));
+    public static UI256 operator &(UI256 left, UI256 right) => new(Operations.BitwiseAnd(left.V, right.V, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator &(UI256 left, I128 right) => left & ((UI256)right);
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
@@ -358,9 +358,9 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// word.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator &(UI256 left, uint rigth) => new(Operations.BitwiseAnd(left.V, rigth, 8));
+    public static UI256 operator &(UI256 left, uint right) => new(Operations.BitwiseAnd(left.V, right, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator &(UI256 left, ulong rigth) => new(Operations.BitwiseAnd(left.V, ((UI256)rigth).V, 8));
+    public static UI256 operator &(UI256 left, ulong right) => new(Operations.BitwiseAnd(left.V, ((UI256)right).V, 8));
     /// <summary>
     /// Unary minus binds tighter than &lt;&lt;, so the bounds are −2^256 and 2^256, both exclusive.
     /// Under Checked, a right outside that open range throws before any conversion takes place.
@@ -369,7 +369,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     public static UI256 operator &(UI256 left, BigInteger right) { if(!Checked) return new(Operations.BitwiseAnd(left.V, ((UI256)right).V, 8)); if(right > -BigInteger.One << 256 && right < BigInteger.One << 256) return new(Operations.BitwiseAnd(left.V, ((UI256)right).V, 8)); throw new ArgumentCheckedException(nameof(right)); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator |(UI256 left, UI256 rigth) => new(Operations.BitwiseOr(left.V, rigth.V, 8));
+    public static UI256 operator |(UI256 left, UI256 right) => new(Operations.BitwiseOr(left.V, right.V, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator |(UI256 left, I128 right) => left | ((UI256)right);
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
@@ -381,9 +381,9 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator |(UI256 left, UI512 right) => left | ((UI256)right);
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator |(UI256 left, uint rigth) => new(Operations.BitwiseOr(left.V, rigth, 8));
+    public static UI256 operator |(UI256 left, uint right) => new(Operations.BitwiseOr(left.V, right, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator |(UI256 left, ulong rigth) => new(Operations.BitwiseOr(left.V, ((UI256)rigth).V, 8));
+    public static UI256 operator |(UI256 left, ulong right) => new(Operations.BitwiseOr(left.V, ((UI256)right).V, 8));
     /// <summary>
     /// Uses the same open range as the AND overload, −2^256 &lt; right &lt; 2^256, when Checked is
     /// set.
@@ -392,7 +392,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     public static UI256 operator |(UI256 left, BigInteger right) { if(!Checked) return new(Operations.BitwiseOr(left.V, ((UI256)right).V, 8)); if(right > -BigInteger.One << 256 && right < BigInteger.One << 256) return new(Operations.BitwiseOr(left.V, ((UI256)right).V, 8)); throw new ArgumentCheckedException(nameof(right)); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator ^(UI256 left, UI256 rigth) => new(Operations.BitwiseXor(left.V, rigth.V, 8));
+    public static UI256 operator ^(UI256 left, UI256 right) => new(Operations.BitwiseXor(left.V, right.V, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator ^(UI256 left, I128 right) => left ^ ((UI256)right);
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
@@ -404,9 +404,9 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator ^(UI256 left, UI512 right) => left ^ ((UI256)right);
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator ^(UI256 left, uint rigth) => new(Operations.BitwiseXor(left.V, rigth, 8));
+    public static UI256 operator ^(UI256 left, uint right) => new(Operations.BitwiseXor(left.V, right, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator ^(UI256 left, ulong rigth) => new(Operations.BitwiseXor(left.V, ((UI256)rigth).V, 8));
+    public static UI256 operator ^(UI256 left, ulong right) => new(Operations.BitwiseXor(left.V, ((UI256)right).V, 8));
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 operator ^(UI256 left, BigInteger right) { if(!Checked) return new(Operations.BitwiseXor(left.V, ((UI256)right).V, 8)); if(right > -BigInteger.One << 256 && right < BigInteger.One << 256) return new(Operations.BitwiseXor(left.V, ((UI256)right).V, 8)); throw new ArgumentCheckedException(nameof(right)); }
 

@@ -770,8 +770,8 @@ namespace velrotro.DataTypes
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator &(UI512 left, UI512 rigth)
-            => new UI512(Operations.BitwiseAnd(left.V, rigth.V, 16));
+        public static UI512 operator &(UI512 left, UI512 right)
+            => new UI512(Operations.BitwiseAnd(left.V, right.V, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -804,13 +804,13 @@ namespace velrotro.DataTypes
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator &(UI512 left, UInt32 rigth)
-            => new UI512(Operations.BitwiseAnd(left.V, rigth, 16));
+        public static UI512 operator &(UI512 left, UInt32 right)
+            => new UI512(Operations.BitwiseAnd(left.V, right, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator &(UI512 left, UInt64 rigth)
-            => new UI512(Operations.BitwiseAnd(left.V, new UI512(rigth).V, 16));
+        public static UI512 operator &(UI512 left, UInt64 right)
+            => new UI512(Operations.BitwiseAnd(left.V, new UI512(right).V, 16));
 
         /// <summary>
         /// In checked mode the range test admits −2^512 &lt; right &lt; 2^512, covering both signs,
@@ -828,8 +828,8 @@ namespace velrotro.DataTypes
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator |(UI512 left, UI512 rigth)
-            => new UI512(Operations.BitwiseOr(left.V, rigth.V, 16));
+        public static UI512 operator |(UI512 left, UI512 right)
+            => new UI512(Operations.BitwiseOr(left.V, right.V, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -858,13 +858,13 @@ namespace velrotro.DataTypes
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator |(UI512 left, UInt32 rigth)
-            => new UI512(Operations.BitwiseOr(left.V, rigth, 16));
+        public static UI512 operator |(UI512 left, UInt32 right)
+            => new UI512(Operations.BitwiseOr(left.V, right, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator |(UI512 left, UInt64 rigth)
-            => new UI512(Operations.BitwiseOr(left.V, new UI512(rigth).V, 16));
+        public static UI512 operator |(UI512 left, UInt64 right)
+            => new UI512(Operations.BitwiseOr(left.V, new UI512(right).V, 16));
 
         /// <summary>
         /// Same two-sided range rule as the BigInteger &amp; overload, followed by the same
@@ -881,8 +881,8 @@ namespace velrotro.DataTypes
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator ^(UI512 left, UI512 rigth)
-            => new UI512(Operations.BitwiseXor(left.V, rigth.V, 16));
+        public static UI512 operator ^(UI512 left, UI512 right)
+            => new UI512(Operations.BitwiseXor(left.V, right.V, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -911,13 +911,13 @@ namespace velrotro.DataTypes
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator ^(UI512 left, UInt32 rigth)
-            => new UI512(Operations.BitwiseXor(left.V, rigth, 16));
+        public static UI512 operator ^(UI512 left, UInt32 right)
+            => new UI512(Operations.BitwiseXor(left.V, right, 16));
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512 operator ^(UI512 left, UInt64 rigth)
-            => new UI512(Operations.BitwiseXor(left.V, new UI512(rigth).V, 16));
+        public static UI512 operator ^(UI512 left, UInt64 right)
+            => new UI512(Operations.BitwiseXor(left.V, new UI512(right).V, 16));
 
         /// <summary>
         /// Same two-sided range rule as the BigInteger &amp; overload, followed by the same
