@@ -3,7 +3,7 @@
  * byte arrays and the UI128, UI256 and UI512 types, uint words and other unmanaged structs in a
  * chosen byte order. The text forms can drop leading zeros. Hex reads bytes in array order, binary
  * treats the last byte as most significant, and decimal treats the first byte as most significant,
- * using repeated long division by 10 in Nsc. The array converters size each element with
+ * using repeated long division by 10 in ChangeBase. The array converters size each element with
  * Marshal.SizeOf and walk the buffer in fixed-size chunks, reversing bytes inside a chunk for
  * big-endian input. The pointer helpers at the end reinterpret memory directly in the machine's
  * byte order and do no bounds checks, so callers must supply enough bytes.
@@ -92,27 +92,28 @@ namespace velrotro.Converts
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static string ToDecialString(byte[] data, bool withzeros = false)
+        public static string ToDecimalString(byte[] data, bool withzeros = false)
         {
 
-            // Nsc returns one digit value (0 to 9) per element, most significant first, with
-            // data[0] as the most significant base-256 digit; e.g. {0x01, 0x00} gives {2, 5, 6}.
-            byte[] bytes_32 = Nsc(data, 256, 10);
+            // ChangeBase returns one digit value (0 to 9) per element, most significant first,
+            // with data[0] as the most significant base-256 digit; e.g. {0x01, 0x00} gives
+            // {2, 5, 6}.
+            byte[] digits = ChangeBase(data, 256, 10);
 
             // The post-increment leaves offset one past the first non-zero digit, hence
-            // Skip(offset - 1) below; Nsc yields a leading zero only for a zero value, and then
-            // its single 0 becomes "0".
+            // Skip(offset - 1) below; ChangeBase yields a leading zero only for a zero value, and
+            // then its single 0 becomes "0".
             int offset = 0;
 
-            while (offset < bytes_32.Length && bytes_32[offset++] == 0) ;
+            while (offset < digits.Length && digits[offset++] == 0) ;
 
             // Joining the byte values writes each digit through its ToString, giving the decimal
             // text.
-            if (!withzeros) return String.Join(String.Empty, bytes_32.Skip(offset-1));
+            if (!withzeros) return String.Join(String.Empty, digits.Skip(offset-1));
 
             // 39 is the digit count of 2^128 - 1, so values up to 128 bits come out at a fixed
             // width; PadLeft never truncates, so longer results keep all their digits.
-            return String.Join(String.Empty, bytes_32).PadLeft(39, '0');
+            return String.Join(String.Empty, digits).PadLeft(39, '0');
         }
 
 
@@ -124,59 +125,59 @@ namespace velrotro.Converts
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        private static byte[] Nsc(in byte[] data, in int startbase, in int targetbase)
+        private static byte[] ChangeBase(in byte[] data, in int startbase, in int targetbase)
         {
             // Converts a big-endian digit array in startbase to targetbase digits by repeated long
             // division: each pass divides the whole number in place on a copy, pushes the
             // remainder, and stops after a pass whose quotient is all zero. The capacity only
             // estimates the digit count (about 2.41 digits per byte for 256 to 10); the stack
             // grows if needed.
-            Stack<byte> dividents = new Stack<byte>(Convert.ToInt32(data.Length * Math.Log(startbase) / Math.Log(targetbase)) + 1);
+            Stack<byte> digits = new Stack<byte>(Convert.ToInt32(data.Length * Math.Log(startbase) / Math.Log(targetbase)) + 1);
 
-            byte divident;
+            byte remainder;
 
-            // flag records whether any quotient digit is still non-zero; at least one pass always
-            // runs, so zero or empty input yields the single digit 0.
-            bool flag = true;
+            // quotientNonZero records whether any quotient digit is still non-zero; at least one
+            // pass always runs, so zero or empty input yields the single digit 0.
+            bool quotientNonZero = true;
 
             // The copy keeps the caller's array unchanged while each pass overwrites it with the
             // quotient.
             byte[] dataDst = data.ToArray();
 
-            while(flag)
+            while(quotientNonZero)
             {
 
-                // divident carries the running remainder from one digit to the next within a pass.
-                divident = 0;
+                // The remainder carries from one digit to the next within a pass.
+                remainder = 0;
 
-                flag = false;
+                quotientNonZero = false;
 
                 for(int i = 0; i < dataDst.Length; ++i)
                 {
-                    // Since divident < targetbase, the quotient of startbase * divident + digit by
+                    // Since remainder < targetbase, the quotient of startbase * remainder + digit by
                     // targetbase stays below startbase, so with startbase 256 it fits a byte and
                     // Convert.ToByte does not throw; the largest case, 256 * 9 + 255 = 2559, gives
                     // 255.
-                    byte trimedCurrent = (byte)((startbase * divident + dataDst[i]) % targetbase);
+                    byte nextRemainder = (byte)((startbase * remainder + dataDst[i]) % targetbase);
 
-                    dataDst[i] = Convert.ToByte((startbase * divident + dataDst[i]) / targetbase);
+                    dataDst[i] = Convert.ToByte((startbase * remainder + dataDst[i]) / targetbase);
 
-                    divident = trimedCurrent;
+                    remainder = nextRemainder;
 
-                    if (dataDst[i] > 0) flag = true;
+                    if (dataDst[i] > 0) quotientNonZero = true;
                 }
 
 
                 // The last remainder of a pass is the next digit, least significant first; for {1,
                 // 0} (256), pass one leaves {0, 25} and pushes 6, pass two leaves {0, 2} and
                 // pushes 5, and pass three leaves {0, 0} and pushes 2.
-                dividents.Push(divident);
+                digits.Push(remainder);
 
             }
 
             // Stack.ToArray lists items in pop order, so digits come out most significant first,
             // {2, 5, 6} in that trace.
-            return dividents.ToArray();
+            return digits.ToArray();
 
         }
 
@@ -234,15 +235,15 @@ namespace velrotro.Converts
         [SkipLocalsInit]
         internal static byte[] FromBigInteger(BigInteger value, int typesize)
         {
-            byte[] data32 = new byte[typesize];
+            byte[] result = new byte[typesize];
 
             byte[] data = value.ToByteArray();
 
             int min = (data.Length > typesize) ? typesize : data.Length;
 
-            Array.Copy(data, data32, min);
+            Array.Copy(data, result, min);
 
-            return data32;
+            return result;
         }
 
 
@@ -256,11 +257,11 @@ namespace velrotro.Converts
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI128[] ToUI128(in byte[] bytes, bool islittleedian = true)
+        public static UI128[] ToUI128(in byte[] bytes, bool islittleendian = true)
         {
             // Picks the chunk reader by byte order; the length must be a whole multiple of the
             // UI128 size, and elements keep their array order either way.
-            return islittleedian ? ToUI128ToLE(in bytes) : ToUI128ToBE(in bytes);
+            return islittleendian ? ToUI128ToLE(in bytes) : ToUI128ToBE(in bytes);
         }
 
         /// <summary>
@@ -269,9 +270,9 @@ namespace velrotro.Converts
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static byte[] FromUI128(in UI128[] ui128s, bool islittleedian = true)
+        public static byte[] FromUI128(in UI128[] ui128s, bool islittleendian = true)
         {
-            return islittleedian ? FromUI128ToLE(in ui128s) : FromUI128ToBE(in ui128s);
+            return islittleendian ? FromUI128ToLE(in ui128s) : FromUI128ToBE(in ui128s);
         }
 
 
@@ -299,9 +300,7 @@ namespace velrotro.Converts
                 // local before ToArray runs.
                 ref UI128 ui128 = ref ui128s[i];
 
-                bool islittleedian = true;
-
-                Array.Copy(ui128.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui128.ToArray(true), 0, buff, offset, size);
 
                 i++;
 
@@ -372,9 +371,7 @@ namespace velrotro.Converts
             {
                 ref UI128 ui128 = ref ui128s[i];
 
-                bool islittleedian = false;
-
-                Array.Copy(ui128.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui128.ToArray(false), 0, buff, offset, size);
 
                 i++;
 
@@ -426,17 +423,17 @@ namespace velrotro.Converts
         //UI256
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI256[] ToUI256(in byte[] bytes, bool islittleedian = true)
+        public static UI256[] ToUI256(in byte[] bytes, bool islittleendian = true)
         {
             // Same dispatch as ToUI128, with chunks sized by Marshal.SizeOf of UI256.
-            return islittleedian ? ToUI256ToLE(in bytes) : ToUI256ToBE(in bytes);
+            return islittleendian ? ToUI256ToLE(in bytes) : ToUI256ToBE(in bytes);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static byte[] FromUI256(in UI256[] ui256s, bool islittleedian = true)
+        public static byte[] FromUI256(in UI256[] ui256s, bool islittleendian = true)
         {
-            return islittleedian ? FromUI256ToLE(in ui256s) : FromUI256ToBE(in ui256s);
+            return islittleendian ? FromUI256ToLE(in ui256s) : FromUI256ToBE(in ui256s);
         }
 
 
@@ -461,9 +458,7 @@ namespace velrotro.Converts
             {
                 ref UI256 ui256 = ref ui256s[i];
 
-                bool islittleedian = true;
-
-                Array.Copy(ui256.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui256.ToArray(true), 0, buff, offset, size);
 
                 i++;
 
@@ -529,9 +524,7 @@ namespace velrotro.Converts
             {
                 ref UI256 ui256 = ref ui256s[i];
 
-                bool islittleedian = false;
-
-                Array.Copy(ui256.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui256.ToArray(false), 0, buff, offset, size);
 
                 i++;
 
@@ -920,10 +913,10 @@ namespace velrotro.Converts
         //UI512
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static UI512[] ToUI512(in byte[] bytes, bool islittleedian = true)
+        public static UI512[] ToUI512(in byte[] bytes, bool islittleendian = true)
         {
             // Same dispatch as ToUI128, with chunks sized by Marshal.SizeOf of UI512.
-            return islittleedian ? ToUI512ToLE(in bytes) : ToUI512ToBE(in bytes);
+            return islittleendian ? ToUI512ToLE(in bytes) : ToUI512ToBE(in bytes);
         }
 
         /// <summary>
@@ -931,9 +924,9 @@ namespace velrotro.Converts
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
-        public static byte[] FromUI512(in UI512[] ui512s, bool islittleedian = true)
+        public static byte[] FromUI512(in UI512[] ui512s, bool islittleendian = true)
         {
-            return islittleedian ? FromUI512ToLE(in ui512s) : FromUI512ToBE(in ui512s);
+            return islittleendian ? FromUI512ToLE(in ui512s) : FromUI512ToBE(in ui512s);
         }
 
 
@@ -958,9 +951,7 @@ namespace velrotro.Converts
             {
                 ref UI512 ui512 = ref ui512s[i];
 
-                bool islittleedian = true;
-
-                Array.Copy(ui512.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui512.ToArray(true), 0, buff, offset, size);
 
                 i++;
 
@@ -1026,9 +1017,7 @@ namespace velrotro.Converts
             {
                 ref UI512 ui512 = ref ui512s[i];
 
-                bool islittleedian = false;
-
-                Array.Copy(ui512.ToArray(in islittleedian), 0, buff, offset, size);
+                Array.Copy(ui512.ToArray(false), 0, buff, offset, size);
 
                 i++;
 
