@@ -74,8 +74,8 @@ namespace velrotro.Extentions
             Span<byte> buffer = bytetotlen <= 1024 ? stackalloc byte[bytetotlen] : new byte[bytetotlen];
 
             SpanCopyLE<TSrc>(src, startsrc, buffer, 0, countsrc);
-            ReadOnlySpan<byte> readonyBuffer = buffer;
-            SpanCopyLE<TDest>(readonyBuffer, 0, dst, startdst, destcount);
+            ReadOnlySpan<byte> readonlyBuffer = buffer;
+            SpanCopyLE<TDest>(readonlyBuffer, 0, dst, startdst, destcount);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -194,9 +194,8 @@ namespace velrotro.Extentions
             // The stack copy lets big-endian input be reversed without touching the caller's span.
             byte* ptr = stackalloc byte[sizeof(T)];
             Span<byte> buffer = new(ptr, sizeof(T));
-            // The slice length works out to sizeof(T), and Slice throws if fewer bytes remain
-            // after start.
-            data.Slice(start, start + sizeof(T) - start).CopyTo(buffer);
+            // Slice throws if fewer than sizeof(T) bytes remain after start.
+            data.Slice(start, sizeof(T)).CopyTo(buffer);
             if (!littleendian)
                 buffer.Reverse();
             return *(T*)ptr;

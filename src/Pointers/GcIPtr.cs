@@ -97,10 +97,10 @@ namespace velrotro.Pointers
         }
 
         //PRIVATE
-        private void AssertGcIPtr(bool _onlydispose)
+        private void AssertGcIPtr(bool onlyDisposal)
         {
             if (IsDisposed) throw new ObjectDisposedException(nameof(GcIPtr<T>));
-            if (_onlydispose) return;
+            if (onlyDisposal) return;
 
             if (PinnedArray.Target is null) throw new ArgumentNullException(null, nameof(PinnedArray));
         }
