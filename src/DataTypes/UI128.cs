@@ -57,12 +57,12 @@ namespace velrotro.DataTypes {
 
         public static UI128 One {
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
-            get { return new UI128((uint)0b1U); }
+            get { return new UI128(1U); }
         }
 
         public static UI128 Zero {
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
-            get { return new UI128((uint)0U); }
+            get { return new UI128(0U); }
         }
 
         /// <summary>
@@ -1007,10 +1007,9 @@ namespace velrotro.DataTypes {
         /// and V3 must be zero.
         /// </summary>
         public static bool operator ==(UI128 left, ulong right) {
-            return (left.V[2]) == 0 && (left.V[3]) == 0 &&
-                   (left.V[0] == ((uint[])Converts.Converts.ToUI32s(new[] { right }, 0, 1))[0]) &&
-                   (left.V[1] == ((uint[])Converts.Converts.ToUI32s(new[] { right }, 0, 1))[1])
-                   ? true : false;
+            return left.V[2] == 0 && left.V[3] == 0 &&
+                   left.V[0] == Converts.Converts.ToUI32s(new[] { right }, 0, 1)[0] &&
+                   left.V[1] == Converts.Converts.ToUI32s(new[] { right }, 0, 1)[1];
         }
 
         public static bool operator !=(UI128 left, ulong right) {
@@ -1091,7 +1090,7 @@ namespace velrotro.DataTypes {
         /// is built the same way from Equals and &gt;.
         /// </summary>
         public static bool operator <=(UI128 left, UI128 right) {
-            return left.Equals(right) ? true : (left < right) ? true : false;
+            return left.Equals(right) || left < right;
         }
 
         public static bool operator <=(UI128 left, I128 right) {
@@ -1115,7 +1114,7 @@ namespace velrotro.DataTypes {
         }
 
         public static bool operator >=(UI128 left, UI128 right) {
-            return left.Equals(right) ? true : (left > right) ? true : false;
+            return left.Equals(right) || left > right;
         }
 
         public static bool operator >=(UI128 left, I128 right) {
@@ -1397,7 +1396,7 @@ namespace velrotro.DataTypes {
             // Truncation drops the fraction, and the first three GetBits ints are the 96-bit
             // magnitude, so the top word is always zero here.
             int[] bits = decimal.GetBits(decimal.Truncate(value));
-            uint[] bitv = new uint[] { (uint)bits[0], (uint)bits[1], (uint)bits[2], (uint)0 };
+            uint[] bitv = new uint[] { (uint)bits[0], (uint)bits[1], (uint)bits[2], 0U };
 
             // A negative input passes its magnitude words through NegateSigned instead of using
             // them directly, which only happens when unchecked.
@@ -1978,14 +1977,14 @@ namespace velrotro.DataTypes {
             // An odd number of digits gets a leading zero so each byte has two digits; "abc"
             // becomes "0abc", giving 0x0A then 0xBC.
             string s = (hex.Length & 1) == 0 ? hex : "0" + hex;
-            int num = s.Length >> 1;
-            byte[] array = new byte[s.Length >> 1];
-            for(int i = 0; i < num; i++) {
+            int length = s.Length >> 1;
+            byte[] bytes = new byte[length];
+            for(int i = 0; i < length; i++) {
                 // The first digit of each pair is the high nibble, so bytes come out in the same
                 // order as the digit pairs of the text.
-                array[i] = (byte)((FromHexChar(s[i << 1]) << 4) + FromHexChar(s[(i << 1) + 1]));
+                bytes[i] = (byte)((FromHexChar(s[i << 1]) << 4) + FromHexChar(s[(i << 1) + 1]));
             }
-            return array;
+            return bytes;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
