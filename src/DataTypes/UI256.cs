@@ -78,8 +78,8 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// Built anew on each read from a uint local, which selects the single-uint constructor. One is
     /// also the step that ++ and -- add or subtract.
     /// </summary>
-    public static UI256 One { [MethodImpl(MethodImplOptions.AggressiveInlining)] get {uint v = 1; return new(v); } }
-    public static UI256 Zero { [MethodImpl(MethodImplOptions.AggressiveInlining)] get {uint v = 0; return new(v); } }
+    public static UI256 One { [MethodImpl(MethodImplOptions.AggressiveInlining)] get { return new(1U); } }
+    public static UI256 Zero { [MethodImpl(MethodImplOptions.AggressiveInlining)] get { return new(0U); } }
 
     /// <summary>
     /// Returns the limb at index 0 (V0) through 7 (V7) by building the whole limb array first. An
@@ -143,7 +143,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// gives V0 = 2 and V1 = 1.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public UI256(in ulong value) { V0 = (uint)value; V1 = (uint)(value >> TypeSize); V2 = V3 = 0; V4 = V5 = V6 = V7 = 0; }
+    public UI256(in ulong value) { V0 = (uint)value; V1 = (uint)(value >> 32); V2 = V3 = 0; V4 = V5 = V6 = V7 = 0; }
 
     /// <summary>
     /// Requires exactly 32 bytes and throws ArgumentOutOfRangeException otherwise. Every field is
@@ -167,7 +167,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// to V0 and V1, so {0, 0, 0, 5} read big-endian yields V0 = 5.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public UI256(ReadOnlySpan<ulong> values, bool islittleendian = true) { if(values == null || values.Length != 4) throw new ArgumentOutOfRangeException(nameof(values), $"{nameof(values)} != 4"); V0 = islittleendian ? (uint)values[0] : (uint)values[3]; V1 = islittleendian ? (uint)(values[0] >> TypeSize) : (uint)(values[3] >> TypeSize); V2 = islittleendian ? (uint)values[1] : (uint)values[2]; V3 = islittleendian ? (uint)(values[1] >> TypeSize) : (uint)(values[2] >> TypeSize); V4 = islittleendian ? (uint)values[2] : (uint)values[1]; V5 = islittleendian ? (uint)(values[2] >> TypeSize) : (uint)(values[1] >> TypeSize); V6 = islittleendian ? (uint)values[3] : (uint)values[0]; V7 = islittleendian ? (uint)(values[3] >> TypeSize) : (uint)(values[0] >> TypeSize); }
+    public UI256(ReadOnlySpan<ulong> values, bool islittleendian = true) { if(values == null || values.Length != 4) throw new ArgumentOutOfRangeException(nameof(values), $"{nameof(values)} != 4"); V0 = islittleendian ? (uint)values[0] : (uint)values[3]; V1 = islittleendian ? (uint)(values[0] >> 32) : (uint)(values[3] >> 32); V2 = islittleendian ? (uint)values[1] : (uint)values[2]; V3 = islittleendian ? (uint)(values[1] >> 32) : (uint)(values[2] >> 32); V4 = islittleendian ? (uint)values[2] : (uint)values[1]; V5 = islittleendian ? (uint)(values[2] >> 32) : (uint)(values[1] >> 32); V6 = islittleendian ? (uint)values[3] : (uint)values[0]; V7 = islittleendian ? (uint)(values[3] >> 32) : (uint)(values[0] >> 32); }
     #endregion Constructors
 
     #region Operators
@@ -329,7 +329,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// 0..MaxValue, and otherwise it is reduced into 256 bits before the division.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 operator %(UI256 left, BigInteger right) { if(!Checked) { Operations.Division(left.V, ((UI256)right).V, 8, out var remainder_); return new(remainder_); } if(right.Sign >= 0 && right <= (BigInteger)MaxValue) { Operations.Division(left.V, ((UI256)right).V, 8, out var remainder_); return new(remainder_); } throw new ArgumentCheckedException(nameof(right)); }
+    public static UI256 operator %(UI256 left, BigInteger right) { if(!Checked) { Operations.Division(left.V, ((UI256)right).V, 8, out var remainder); return new(remainder); } if(right.Sign >= 0 && right <= (BigInteger)MaxValue) { Operations.Division(left.V, ((UI256)right).V, 8, out var remainder); return new(remainder); } throw new ArgumentCheckedException(nameof(right)); }
 
     /// <summary>
     /// Inverts the bits through Operations.BitwiseNotUI, which receives the eight limbs without a
@@ -604,10 +604,10 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// byte and char are never negative, so they widen into V0 without any Checked test.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(byte value) { uint val = value; return new(val); }
+    public static implicit operator UI256(byte value) { return new((uint)value); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(char value) { uint val = value; return new(val); }
+    public static implicit operator UI256(char value) { return new((uint)value); }
 
     /// <summary>
     /// Without Checked, a negative value goes through BigInteger so that it is reduced modulo
@@ -615,23 +615,23 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// Checked, any negative value throws ArgumentCheckedException.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(short value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } uint val = (uint)value; return new(val); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } uint v = (uint)value; return new(v); }
+    public static implicit operator UI256(short value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } return new((uint)value); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } return new((uint)value); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(int value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } uint val = (uint)value; return new(val); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } uint v = (uint)value; return new(v); }
+    public static implicit operator UI256(int value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } return new((uint)value); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } return new((uint)value); }
 
     /// <summary>
     /// Follows the same rule as the int conversion, but a non-negative long fills V0 and V1 through
     /// the ulong constructor.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(long value) { if(!Checked) { if(value < 0L) { return (UI256)(BigInteger)value; } ulong val = (ulong)value; return new(val); } if(value < 0L) { throw new ArgumentCheckedException(nameof(value)); } ulong v = (ulong)value; return new(v); }
+    public static implicit operator UI256(long value) { if(!Checked) { if(value < 0L) { return (UI256)(BigInteger)value; } return new((ulong)value); } if(value < 0L) { throw new ArgumentCheckedException(nameof(value)); } return new((ulong)value); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(sbyte value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } uint val = (uint)value; return new(val); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } uint v = (uint)value; return new(v); }
+    public static implicit operator UI256(sbyte value) { if(!Checked) { if(value < 0) { return (UI256)(BigInteger)value; } return new((uint)value); } if(value < 0) { throw new ArgumentCheckedException(nameof(value)); } return new((uint)value); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(ushort value) { uint val = value; return new(val); }
+    public static implicit operator UI256(ushort value) { return new((uint)value); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static implicit operator UI256(uint value) => new(value);
@@ -704,7 +704,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
         // Copies the I128's 16 little-endian bytes into the low half of a 32-byte buffer, fills
         // the upper 16 bytes with the sign (0xFF when negative, so unchecked wraps modulo 2^256),
         // and reads the buffer with the byte constructor.
-        var bytes = new byte[TypeSize]; var lend = true; if(value.Sign < 0) Array.Fill(bytes, (byte)0xFF); Array.Copy(value.ToArray(lend), bytes, 16);
+        var bytes = new byte[TypeSize]; if(value.Sign < 0) Array.Fill(bytes, (byte)0xFF); Array.Copy(value.ToArray(true), bytes, I128.TypeSize);
         if(!Checked) return new(bytes);
         if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); return new(bytes);
     }
@@ -714,28 +714,28 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// zero.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(UI128 value) { var bytes = new byte[TypeSize]; var lend = true; Array.Copy(value.ToArray(lend), bytes, 16); return new(bytes); }
+    public static implicit operator UI256(UI128 value) { var bytes = new byte[TypeSize]; Array.Copy(value.ToArray(true), bytes, UI128.TypeSize); return new(bytes); }
 
     /// <summary>
     /// Both types are 32 bytes wide, so the I256 bytes are reinterpreted as unsigned. Checked adds
     /// only a rejection of negative values.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(I256 value) { if(!Checked) { var lend1 = true; return new(value.ToArray(lend1)); } if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); var lend = true; return new(value.ToArray(lend)); }
+    public static implicit operator UI256(I256 value) { if(!Checked) return new(value.ToArray(true)); if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); return new(value.ToArray(true)); }
 
     /// <summary>
     /// Take(TypeSize) keeps the lowest 32 little-endian bytes, which are the low 256 bits. Under
     /// Checked, negative values throw first.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(I512 value) { if(!Checked) { var t_b1 = true; return new(value.ToArray(t_b1).Take(TypeSize).ToArray()); } if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); var t_b = true; return new(value.ToArray(t_b).Take(TypeSize).ToArray()); }
+    public static implicit operator UI256(I512 value) { if(!Checked) return new(value.ToArray(true).Take(TypeSize).ToArray()); if(value.Sign < 0) throw new ArgumentCheckedException(nameof(value)); return new(value.ToArray(true).Take(TypeSize).ToArray()); }
 
     /// <summary>
     /// The low 32 little-endian bytes form the result. With Checked, the value must first compare
     /// below 2^256, or ArgumentCheckedException is thrown.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static implicit operator UI256(UI512 value) { if(!Checked) { var t_b1 = true; return new(value.ToArray(t_b1).Take(TypeSize).ToArray()); } BigInteger bigMax = BigInteger.One << 256; if(!(value < bigMax)) throw new ArgumentCheckedException(nameof(value)); var t_b = true; return new(value.ToArray(t_b).Take(TypeSize).ToArray()); }
+    public static implicit operator UI256(UI512 value) { if(!Checked) return new(value.ToArray(true).Take(TypeSize).ToArray()); BigInteger bigMax = BigInteger.One << 256; if(!(value < bigMax)) throw new ArgumentCheckedException(nameof(value)); return new(value.ToArray(true).Take(TypeSize).ToArray()); }
 
     /// <summary>
     /// Without Checked, only V0 is cast and V1–V7 are ignored. With Checked, any nonzero higher
@@ -762,7 +762,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// not be negative, which rejects 2^63 and above because those values have bit 63 set.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static explicit operator long(UI256 value) { var val = ((long)value.V1 << TypeSize) | value.V0; if(!Checked) return val; if((value.V2 | value.V3 | value.V4 | value.V5 | value.V6 | value.V7) != 0) throw new ArgumentCheckedException(nameof(value)); if(val < 0 || val > long.MaxValue) throw new ArgumentCheckedException(nameof(value)); return val; }
+    public static explicit operator long(UI256 value) { var val = ((long)value.V1 << 32) | value.V0; if(!Checked) return val; if((value.V2 | value.V3 | value.V4 | value.V5 | value.V6 | value.V7) != 0) throw new ArgumentCheckedException(nameof(value)); if(val < 0 || val > long.MaxValue) throw new ArgumentCheckedException(nameof(value)); return val; }
 
     /// <summary>
     /// Under Checked, the checked cast throws OverflowException for a V0 above 127, before the
@@ -784,7 +784,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// Joins V1 and V0 into 64 bits; Checked requires limbs 2–7 to be zero.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static explicit operator ulong(UI256 value) { var result = ((ulong)value.V1 << TypeSize) | value.V0; if(!Checked) return result; if((value.V2 | value.V3 | value.V4 | value.V5 | value.V6 | value.V7) != 0) throw new ArgumentCheckedException(nameof(value)); return result; }
+    public static explicit operator ulong(UI256 value) { var result = ((ulong)value.V1 << 32) | value.V0; if(!Checked) return result; if((value.V2 | value.V3 | value.V4 | value.V5 | value.V6 | value.V7) != 0) throw new ArgumentCheckedException(nameof(value)); return result; }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static explicit operator double(UI256 value)
@@ -792,7 +792,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
         // Evaluates the limbs by Horner's method in base 2^32, from V7 down to V0. With V1 = 1, V0
         // = 5 and the higher limbs zero, result becomes 1·2^32 + 5 = 4294967301. Each step rounds
         // to double precision, so large values lose their low bits.
-        double baseValue = uint.MaxValue + 1.0; uint[] bytes = value.V; double result = value.V7; for(var i = 6; i >= 0; i--) { result *= baseValue; result += bytes[i]; }
+        double baseValue = uint.MaxValue + 1.0; uint[] words = value.V; double result = value.V7; for(var i = 6; i >= 0; i--) { result *= baseValue; result += words[i]; }
         // Under Checked, a value whose rounded double exceeds MaxValue throws
         // ArgumentCheckedException. This happens, for instance, when a value near 2^256 rounds up
         // to 2^256.
@@ -891,8 +891,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     {
         // format[0] is read first, so a null or empty format throws before any formatting. Any
         // format that begins with b or B goes to ToStringSpec.
-        var formatb = format[0].ToString().ToLower() == "b";
-        if(formatb) return ToStringSpec(format);
+        if(format[0].ToString().ToLower() == "b") return ToStringSpec(format);
 
         // Standard numeric formats go to BigInteger, which always receives a non-negative value
         // because of the extra zero byte in the conversion.
@@ -986,7 +985,7 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     /// hexadecimal string instead surfaces as OverflowException from TryParseHex.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
-    public static UI256 Parse(string value, NumberStyles style, IFormatProvider provider) { if(TryParse(value, style, provider, out var first)) return first; throw new ArgumentException(null, nameof(value)); }
+    public static UI256 Parse(string value, NumberStyles style, IFormatProvider provider) { if(TryParse(value, style, provider, out var result)) return result; throw new ArgumentException(null, nameof(value)); }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
     public static UI256 Parse(ReadOnlySpan<char> value, IFormatProvider provider) => Parse(value, NumberStyles.Integer, NumberFormatInfo.GetInstance(provider));
@@ -1066,8 +1065,8 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
         ReadOnlySpan<byte> bytes = FromHexString(value);
         // Reversing puts the least significant byte first, and the copy leaves the rest of the 32
         // bytes zero. For "1FF", the bytes 01 FF reversed become FF 01, which gives 0x1FF = 511.
-        var result_ = new byte[TypeSize]; Array.Copy(bytes.ToArray().Reverse().ToArray(), result_, bytes.Length);
-        result = new(result_); return true;
+        var buffer = new byte[TypeSize]; Array.Copy(bytes.ToArray().Reverse().ToArray(), buffer, bytes.Length);
+        result = new(buffer); return true;
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining), SkipLocalsInit]
@@ -1156,14 +1155,14 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
         // negative multiples leave v at 0, because their first quotient is not positive.
         if(v == 0 && calc_multiple)
         {
-            var vstart = value;
-            while((vstart = vstart / pow) > 0)
+            var quotient = value;
+            while((quotient = quotient / pow) > 0)
             {
-                if((vstart % pow) != 0)
+                if((quotient % pow) != 0)
                 {
-                    vstart %= pow;
+                    quotient %= pow;
                 }
-                v = vstart;
+                v = quotient;
             }
         }
         return (pow + v) % pow;
@@ -1176,22 +1175,22 @@ public readonly struct UI256: IIntX<UI256>, IComparable, IComparable<UI256>, ICo
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public ulong[] ToValuesUI64(in bool islittleendian = true)
     {
-        uint[] bts = ToValues(islittleendian);
+        uint[] words = ToValues(islittleendian);
         if(islittleendian)
             return new ulong[]
             {
-                ((ulong)bts[1] << TypeSize) | bts[0],
-                ((ulong)bts[3] << TypeSize) | bts[2],
-                ((ulong)bts[5] << TypeSize) | bts[4],
-                ((ulong)bts[7] << TypeSize) | bts[6],
+                ((ulong)words[1] << 32) | words[0],
+                ((ulong)words[3] << 32) | words[2],
+                ((ulong)words[5] << 32) | words[4],
+                ((ulong)words[7] << 32) | words[6],
             };
 
         return new ulong[]
         {
-            ((ulong)bts[0] << TypeSize) | bts[1],
-            ((ulong)bts[2] << TypeSize) | bts[3],
-            ((ulong)bts[4] << TypeSize) | bts[5],
-            ((ulong)bts[6] << TypeSize) | bts[7],
+            ((ulong)words[0] << 32) | words[1],
+            ((ulong)words[2] << 32) | words[3],
+            ((ulong)words[4] << 32) | words[5],
+            ((ulong)words[6] << 32) | words[7],
         };
     }
     #endregion Statics
