@@ -52,7 +52,7 @@ namespace velrotro.DataTypes;
             // Example: MinValue has V7 = 0x8000_0000, so the joined word is 0x8000_0000_0000_0000
             // and Sign is -1, while MaxValue has V7 = 0x7FFF_FFFF and Sign is 1.
             if (V.IsZero) return 0;
-            else return ((((ulong)V.V7 << TypeSize) | V.V6) >= 0x8000_0000_0000_0000) ? -1 : 1;
+            else return ((((ulong)V.V7 << 32) | V.V6) >= 0x8000_0000_0000_0000) ? -1 : 1;
         }
     }
     #endregion
@@ -183,14 +183,14 @@ namespace velrotro.DataTypes;
         // accepts any sum. Any other case throws. Example: if two positive signs give code 1, then
         // MaxValue + 1 wraps to the MinValue pattern, whose Sign is -1, and the mismatch throws
         // ArgumentCheckedException.
-        int ssign = Operations.SignAddition(left.Sign, right.Sign);
-        if (ssign == 0) return 0;
+        int signResult = Operations.SignAddition(left.Sign, right.Sign);
+        if (signResult == 0) return 0;
         // Same word addition as the wrapping path; only the acceptance test that follows differs.
-        uint[] result = Operations.Addition(left.V.ToValues(), right.V.ToValues(), 8);
-        I256 I256result = new(result, true);
-        if (ssign == 1 && I256result.Sign == ssign) return I256result;
-        if (ssign == -1 && I256result.Sign == ssign) return I256result;
-        if (ssign == -101) return I256result;
+        uint[] valueResult = Operations.Addition(left.V.ToValues(), right.V.ToValues(), 8);
+        I256 result = new(valueResult, true);
+        if (signResult == 1 && result.Sign == signResult) return result;
+        if (signResult == -1 && result.Sign == signResult) return result;
+        if (signResult == -101) return result;
         else throw new ArgumentCheckedException(nameof(right));
     }
     /// <summary>
@@ -231,13 +231,13 @@ namespace velrotro.DataTypes;
         if (left == right) return 0;
         // Acceptance follows the same sign-code rules as addition: 0 returns zero, 1 and -1 must
         // match the result's sign, -101 accepts anything, and all else throws.
-        int ssign = Operations.SignSubtraction(left.Sign, right.Sign);
-        if (ssign == 0) return 0;
-        uint[] result = Operations.Subtract(left.V.ToValues(), right.V.ToValues(), 8);
-        I256 I256result = new(result, true);
-        if (ssign == 1 && I256result.Sign == ssign) return I256result;
-        if (ssign == -1 && I256result.Sign == ssign) return I256result;
-        if (ssign == -101) return I256result;
+        int signResult = Operations.SignSubtraction(left.Sign, right.Sign);
+        if (signResult == 0) return 0;
+        uint[] valueResult = Operations.Subtract(left.V.ToValues(), right.V.ToValues(), 8);
+        I256 result = new(valueResult, true);
+        if (signResult == 1 && result.Sign == signResult) return result;
+        if (signResult == -1 && result.Sign == signResult) return result;
+        if (signResult == -101) return result;
         else throw new ArgumentCheckedException(nameof(right));
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256 operator -(I256 left, I128 right)
@@ -267,17 +267,17 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256 operator *(I256 left, I256 right)
     {
         // Wrapping mode keeps the low 256 bits of the product as returned.
-        if (!Checked) return new(Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out bool isoverflow), true);
+        if (!Checked) return new(Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out _), true);
         // Code 0 returns zero without multiplying. Otherwise the truncated product is accepted
         // only when it equals the exact product and its Sign equals the code 1 or -1. There is no -101 case here, so any other
         // code throws.
-        int ssign = Operations.SignMultiplication(left.Sign, right.Sign);
-        if (ssign == 0) return 0;
-        uint[] result = Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out bool isoverflow_);
-        I256 I256result = new(result, true);
-        if ((BigInteger)left * (BigInteger)right != (BigInteger)I256result) throw new ArgumentCheckedException(nameof(right));
-        if (ssign == 1 && I256result.Sign == ssign) return I256result;
-        if (ssign == -1 && I256result.Sign == ssign) return I256result;
+        int signResult = Operations.SignMultiplication(left.Sign, right.Sign);
+        if (signResult == 0) return 0;
+        uint[] valueResult = Operations.Multiplication(left.V.ToValues(), right.V.ToValues(), 8, out _);
+        I256 result = new(valueResult, true);
+        if ((BigInteger)left * (BigInteger)right != (BigInteger)result) throw new ArgumentCheckedException(nameof(right));
+        if (signResult == 1 && result.Sign == signResult) return result;
+        if (signResult == -1 && result.Sign == signResult) return result;
         else throw new ArgumentCheckedException(nameof(right));
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256 operator *(I256 left, I128 right)
@@ -316,29 +316,29 @@ namespace velrotro.DataTypes;
         if (left == MinValue) return (I256)((BigInteger)left / (BigInteger)right);
         // The expected quotient sign comes from Operations.SignDivision; code 0 short-circuits to
         // zero.
-        int ssign = Operations.SignDivision(left.Sign, right.Sign);
-        if (ssign == 0) return 0;
+        int signResult = Operations.SignDivision(left.Sign, right.Sign);
+        if (signResult == 0) return 0;
         // Magnitudes are divided below; left and right keep their signs for the shortcuts that
         // follow.
-        I256 lft = left.Abs();
-        I256 rht = right.Abs();
+        I256 leftabs = left.Abs();
+        I256 rightabs = right.Abs();
         // Equal magnitudes return the sign code itself through the int conversion, i.e. 1 or -1
         // when the code is one of those.
-        if (lft == rht) return ssign;
+        if (leftabs == rightabs) return signResult;
         // A divisor of magnitude one returns the dividend, negated when its sign differs from the
         // expected one. Example: 5 / -1 gives -5.
-        if (rht.IsOne) return left.Sign == ssign ? left : -left;
+        if (rightabs.IsOne) return left.Sign == signResult ? left : -left;
         // Reached only when the divisor's magnitude exceeds one, so a unit dividend truncates to
         // 0.
-        if (lft.IsOne) return 0;
+        if (leftabs.IsOne) return 0;
         // A larger divisor magnitude truncates to 0, e.g. 3 / -7 gives 0.
-        if (rht > lft) return 0;
+        if (rightabs > leftabs) return 0;
         // Division on the magnitude words returns the quotient; the remainder output is discarded
         // here and used by % instead.
-        I256 result = new(Operations.Division(lft.V.ToValues(), rht.V.ToValues(), 8, out uint[] _), true);
+        I256 result = new(Operations.Division(leftabs.V.ToValues(), rightabs.V.ToValues(), 8, out uint[] _), true);
         // Example: -7 / 2 divides 7 by 2 to get 3. With expected sign -1 the positive 3 is
         // negated, giving -3.
-        return result.Sign == ssign ? result : -result;
+        return result.Sign == signResult ? result : -result;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256 operator /(I256 left, I128 right)
         => left / (I256)right;
@@ -381,19 +381,19 @@ namespace velrotro.DataTypes;
         // MinValue has no I256 magnitude for Abs, so that dividend is reduced as a BigInteger.
         if (left == MinValue) return (I256)((BigInteger)left % (BigInteger)right);
         // The expected remainder sign comes from Operations.SignModulo; code 0 returns zero.
-        int ssign = Operations.SignModulo(left.Sign, right.Sign);
-        if (ssign == 0) return 0;
-        I256 lft = left.Abs();
-        I256 rht = right.Abs();
+        int signResult = Operations.SignModulo(left.Sign, right.Sign);
+        if (signResult == 0) return 0;
+        I256 leftabs = left.Abs();
+        I256 rightabs = right.Abs();
         // When the divisor's magnitude is larger, the remainder is the untouched dividend, e.g. -3
         // % 7 gives -3.
-        if (rht > lft) return left;
+        if (rightabs > leftabs) return left;
         // Only the remainder output of Division is used; the quotient is dropped.
-        Operations.Division(lft.V.ToValues(), rht.V.ToValues(), 8, out uint[] value);
-        I256 result = new(value, true);
+        Operations.Division(leftabs.V.ToValues(), rightabs.V.ToValues(), 8, out uint[] remainder);
+        I256 result = new(remainder, true);
         // Example: -7 % 3 leaves 1 from the magnitudes 7 and 3, and with code -1 the result
         // becomes -1.
-        return result.Sign == ssign ? result : -result;
+        return result.Sign == signResult ? result : -result;
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256 operator %(I256 left, I128 right)
         => left % (I256)right;
@@ -838,7 +838,7 @@ namespace velrotro.DataTypes;
         // the sign: zero for a non-negative value, 0xFF for a negative one.
         byte[] results = new byte[TypeSize];
         if (value.Sign < 0) Array.Fill(results, (byte)0xFF);
-        Array.Copy(value.ToArray(), results, 16);
+        Array.Copy(value.ToArray(), results, I128.TypeSize);
         return new(results, true);
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static implicit operator I256(UI128 value)
@@ -846,7 +846,7 @@ namespace velrotro.DataTypes;
         // Unsigned 128-bit values are below 2^255, so zero-filling the upper half holds every one
         // of them unchanged.
         byte[] results = new byte[TypeSize];
-        Array.Copy(value.ToArray(), results, 16);
+        Array.Copy(value.ToArray(), results, UI128.TypeSize);
         return new(results, true);
     }
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static implicit operator I256(UI256 value)
@@ -918,7 +918,7 @@ namespace velrotro.DataTypes;
     {
         // Joins the two low words: V1 shifted up 32 bits, V0 zero-extended. Example: V1 = 1 and V0
         // = 2 give 4294967298. With Checked off this keeps the low 64 bits.
-        long result = (long)value.V.V1 << TypeSize | value.V.V0;
+        long result = (long)value.V.V1 << 32 | value.V.V0;
         if (!Checked) return result;
         // Under Checked the signed comparison with long's limits decides, and the precomputed bits
         // are returned.
@@ -948,7 +948,7 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static explicit operator ulong(I256 value)
     {
         // Low two words joined as in the long conversion, but unsigned.
-        ulong result = (ulong)value.V.V1 << TypeSize | value.V.V0;
+        ulong result = (ulong)value.V.V1 << 32 | value.V.V0;
         if (!Checked) return result;
         // Under Checked, words 2 to 7 must be zero, which also rejects every negative value.
         if ((value.V.V2 | value.V.V3 | value.V.V4 | value.V.V5 | value.V.V6 | value.V.V7) != 0) throw new ArgumentCheckedException(nameof(value));
@@ -1002,7 +1002,7 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)] public int CompareTo(object? obj)
     {
         // Any argument that is not a boxed I256, null included, throws InvalidOperationException.
-        if (obj is I256 I256res) return CompareTo(I256res);
+        if (obj is I256 other) return CompareTo(other);
         else throw new InvalidOperationException();
     }
     /// <summary>
@@ -1049,7 +1049,7 @@ namespace velrotro.DataTypes;
     [MethodImpl(AggressiveInlining)] public override bool Equals([NotNullWhen(true)] object? obj)
     {
         // Boxed I256 values compare by stored bits.
-        if (obj is I256 I256result) return V.Equals(I256result.V);
+        if (obj is I256 other) return V.Equals(other.V);
         // ValueType.Equals returns false for null or any other type, so every non-I256 argument is
         // unequal.
         return base.Equals(obj);
@@ -1091,7 +1091,7 @@ namespace velrotro.DataTypes;
         // Every string and span Parse overload ends here. A false result from TryParse becomes
         // ArgumentException, but hex text longer than 64 digits throws OverflowException from
         // TryParseHex instead.
-        if (TryParse(value, style, provider, out I256 I256result)) return I256result;
+        if (TryParse(value, style, provider, out I256 result)) return result;
         else throw new ArgumentException(null, nameof(value));
     }
     
@@ -1165,24 +1165,24 @@ namespace velrotro.DataTypes;
         // Underscores are removed anywhere, so "1_000" parses as 1000.
         string value = _value.Replace("_", string.Empty);
         if (value.Length == 0 || value == "-") return false;
-        bool IsNegative = value[0] == '-';
+        bool isNegative = value[0] == '-';
         if (value[0] == '-') value = value[1..];
-        foreach (uint digit in value)
+        foreach (uint code in value)
         {
-            uint digit_;
+            uint digit;
             // Codes 48 to 57 are the characters '0' to '9'; any other character ends the parse
             // with false.
-            if (digit >= 48 && digit <= 57) digit_ = digit - 48;
+            if (code >= 48 && code <= 57) digit = code - 48;
             else return false;
             // Accumulates through the I256 operators, so Checked decides whether overflow wraps or
             // throws. Example: "1_234" runs 0*10+1 = 1, 12, 123, 1234.
             result *= 10;
-            result += digit_;
+            result += digit;
         }
         // The magnitude is built as positive and negated at the end. With Checked off, MinValue's
         // digits accumulate to 2^255, which wraps to the MinValue pattern, and negation leaves it
         // unchanged.
-        if (IsNegative) result = -result;
+        if (isNegative) result = -result;
         return true;
     }
     /// <summary>
@@ -1199,15 +1199,15 @@ namespace velrotro.DataTypes;
         // false, even if the extra digits are leading zeros.
         if (value.Length > 64) throw new OverflowException();
         // FromHexString yields bytes most significant first, in the order written.
-        byte[] results_ = FromHexString(value);
+        byte[] bytes = FromHexString(value);
         // Reversed to least significant first to match the little-endian flag used below.
-        Array.Reverse(results_);
-        byte[] results = new byte[TypeSize];
+        Array.Reverse(bytes);
+        byte[] buffer = new byte[TypeSize];
         // Shorter input lands in the low bytes of a zeroed buffer and is zero-extended: "FF" gives
         // 255, not -1. A negative result needs all 64 digits with the first one 8 or higher; 64
         // 'F's give -1.
-        Array.Copy(results_, results, results_.Length);
-        result = new(results, true);
+        Array.Copy(bytes, buffer, bytes.Length);
+        result = new(buffer, true);
         return true;
     }
     /// <summary>
@@ -1218,15 +1218,15 @@ namespace velrotro.DataTypes;
         // Odd-length text gets a leading '0', so "ABC" becomes "0ABC" and yields bytes 0x0A and
         // 0xBC.
         string s = (hex.Length & 1) == 0 ? hex : "0" + hex;
-        // Each output byte uses two characters, so i is the byte count.
-        int i = s.Length >> 1;
-        byte[] RV = new byte[s.Length >> 1];
-        // Character 2x supplies the high nibble and 2x+1 the low one. FromHexChar subtracts 48
+        // Each output byte uses two characters, so length is the byte count.
+        int length = s.Length >> 1;
+        byte[] bytes = new byte[length];
+        // Character 2i supplies the high nibble and 2i+1 the low one. FromHexChar subtracts 48
         // below code 58 ('0' to '9'), 55 below 97 ('A' becomes 10) and 87 otherwise ('a' becomes
         // 10). "1F" gives 1 << 4 | 15 = 31.
-        for (int x = 0; x < i; ++x)
-            RV[x] = (byte)(FromHexChar(s[x << 1]) << 4 | FromHexChar(s[x << 1 | 1]));
-        return RV;
+        for (int i = 0; i < length; ++i)
+            bytes[i] = (byte)(FromHexChar(s[i << 1]) << 4 | FromHexChar(s[i << 1 | 1]));
+        return bytes;
     }
     /// <summary>
     /// FromHexChar
@@ -1250,16 +1250,16 @@ namespace velrotro.DataTypes;
         // other branch takes the first word of each pair as the high half.
         return islittleendian ? new ulong[4]
         {
-            (ulong)results[1] << TypeSize | results[0],
-            (ulong)results[3] << TypeSize | results[2],
-            (ulong)results[5] << TypeSize | results[4],
-            (ulong)results[7] << TypeSize | results[6]
+            (ulong)results[1] << 32 | results[0],
+            (ulong)results[3] << 32 | results[2],
+            (ulong)results[5] << 32 | results[4],
+            (ulong)results[7] << 32 | results[6]
         } : new ulong[4]
         {
-            (ulong)results[0] << TypeSize | results[1],
-            (ulong)results[2] << TypeSize | results[3],
-            (ulong)results[4] << TypeSize | results[5],
-            (ulong)results[6] << TypeSize | results[7]
+            (ulong)results[0] << 32 | results[1],
+            (ulong)results[2] << 32 | results[3],
+            (ulong)results[4] << 32 | results[5],
+            (ulong)results[6] << 32 | results[7]
         };
     }
     /// <summary>
@@ -1275,12 +1275,11 @@ namespace velrotro.DataTypes;
         // V.ToBigInteger gives the unsigned reading, 0 to 2^256 - 1.
         BigInteger value = V.ToBigInteger();
         // MaxValue's pattern read unsigned is 2^255 - 1, the largest non-negative value.
-        BigInteger Boundary = (BigInteger)MaxValue.V;
-        if (value <= Boundary) return value;
+        BigInteger boundary = (BigInteger)MaxValue.V;
+        if (value <= boundary) return value;
         // Patterns above the boundary have the sign bit set, so 2^256 is subtracted: all ones
         // becomes -1, and 2^255 becomes -2^255.
-        BigInteger temp = BigInteger.One << 256;
-        return value - temp;
+        return value - (BigInteger.One << 256);
     }
     /// <summary>
     /// ToSpan
@@ -1304,7 +1303,7 @@ namespace velrotro.DataTypes;
     /// </summary>
     [MethodImpl(AggressiveInlining)][SkipLocalsInit] public static I256[] ToI256(byte[] bytes, bool islittleendian = true)
         => Converts.Converts.ToUI256(bytes, islittleendian).Select(ui =>
-        { bool islittle = true; return new I256(ui.ToValues(islittle), true); }).ToArray();
+            new I256(ui.ToValues(true), true)).ToArray();
     /// <summary>
     /// Convert I256 array to Byte Array
     /// </summary>
