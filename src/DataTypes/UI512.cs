@@ -31,12 +31,12 @@ namespace velrotro.DataTypes
     public readonly unsafe struct UI512 : IIntX<UI512>, IComparable, IComparable<UI512>, IConvertible
     {
         /// <summary>
-        /// Size in bytes, 0x40 = 64. It is the exact length the byte span constructor demands and
+        /// Size in bytes, 64. It is the exact length the byte span constructor demands and
         /// the upper limit for CopyTo. It also sizes the zeroed buffer used by the mixed-width
         /// conversions and hex parsing. TypeSize / sizeof(UInt32) = 16 and TypeSize /
         /// sizeof(UInt64) = 8 are the lengths the word constructors require.
         /// </summary>
-        public const Int32 TypeSize = 0x00000040;
+        public const Int32 TypeSize = 64;
 
         #region Fields
 
@@ -372,13 +372,11 @@ namespace velrotro.DataTypes
             // constructor may read the V property on this; without it the V.Length read below
             // would not compile.
             this = Zero;
-            var _0 = 0;
             // V.Length is always 16 here: the number of words the helper is asked to produce from
-            // the 64 bytes.
-            var _1 = V.Length;
-            // The init accessor copies the helper's array into V0..V15, so that array must have at
-            // least 16 elements. The endianness flag is passed straight through to the helper.
-            V = Converts.Converts.ToUI32s(in values, in _0, in _1, in islittleendian);
+            // the 64 bytes. The init accessor copies the helper's array into V0..V15, so that
+            // array must have at least 16 elements. The endianness flag is passed straight
+            // through to the helper.
+            V = Converts.Converts.ToUI32s(values, 0, V.Length, islittleendian);
         }
 
 
@@ -1415,18 +1413,18 @@ namespace velrotro.DataTypes
             // Checked is.
             if (Double.IsInfinity(value)) { throw new OverflowException(nameof(value)); }
             else if (Double.IsNaN(value)) { throw new OverflowException(nameof(value)); }
-            var fromBI = (BigInteger)((BigInteger)1 << 512);
+            var pow = (BigInteger)1 << 512;
             // new BigInteger(Double) drops the fractional part, truncating toward zero: 3.9
             // becomes 3 and −3.9 becomes −3.
             var x = new BigInteger(value);
             // Checked mode tests the original double's sign, so −0.5 throws even though it
             // truncates to 0. Values of 2^512 or more are rejected too.
-            if (Checked && ((value < 0) || (x >= fromBI))) { throw new ArgumentCheckedException(nameof(value)); }
+            if (Checked && ((value < 0) || (x >= pow))) { throw new ArgumentCheckedException(nameof(value)); }
             // Reduction modulo 2^512 keeps the dividend's sign, since BigInteger % does. A
             // negative remainder is lifted by adding 2^512: −1.5 gives −1, then −1, then 2^512 −
             // 1, which is MaxValue.
-            x %= fromBI;
-            if (x.Sign < 0) { x = (x + fromBI) % fromBI; }
+            x %= pow;
+            if (x.Sign < 0) { x = (x + pow) % pow; }
             // x now lies in 0..2^512 − 1, so the implicit BigInteger conversion accepts it in
             // either mode.
             return (UI512)x;
@@ -1443,10 +1441,10 @@ namespace velrotro.DataTypes
             // significant first; the fourth holds the sign and scale. Truncating first makes the
             // scale zero, so the three ints are the integer magnitude itself; 5.9m truncates to 5
             // and yields {5, 0, 0, 0}.
-            var intArraryFromDecimal = decimal.GetBits(decimal.Truncate(value));
+            var bits = decimal.GetBits(decimal.Truncate(value));
             // The magnitude fills V0–V2 and the other thirteen words are zero. A decimal's
             // magnitude is always below 2^96, so three words suffice.
-            var values = new UInt32[] { unchecked((UInt32)intArraryFromDecimal[0]), unchecked((UInt32)intArraryFromDecimal[1]), unchecked((UInt32)intArraryFromDecimal[2]), 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U };
+            var values = new UInt32[] { unchecked((UInt32)bits[0]), unchecked((UInt32)bits[1]), unchecked((UInt32)bits[2]), 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U, 0U };
             // For a negative decimal the magnitude words go to Operations.NegateSigned, which
             // forms the 512-bit result; non-negative values are used as they are.
             return value < decimal.Zero ? new UI512(Operations.NegateSigned(values, 16)) : new UI512(values);
@@ -1462,11 +1460,11 @@ namespace velrotro.DataTypes
             if (Single.IsInfinity(value)) { throw new OverflowException(nameof(value)); }
             else if (Single.IsNaN(value)) { throw new OverflowException(nameof(value)); }
             if (Checked && (value < 0)) { throw new ArgumentCheckedException(nameof(value)); }
-            var fromBI = (BigInteger)((BigInteger)1 << 512);
+            var pow = (BigInteger)1 << 512;
             // Truncates toward zero and reduces modulo 2^512, lifting a negative result by 2^512;
             // −2.0f becomes 2^512 − 2.
-            var x = new BigInteger(value) % fromBI;
-            if (x.Sign < 0) { x = (x + fromBI) % fromBI; }
+            var x = new BigInteger(value) % pow;
+            if (x.Sign < 0) { x = (x + pow) % pow; }
             return (UI512)x;
         }
 
@@ -1478,9 +1476,8 @@ namespace velrotro.DataTypes
             // first 16 bytes of value.ToArray(true) into it leaves bytes 16–63 as the sign, and the
             // byte constructor then reads the buffer with its default little-endian flag.
             Byte[] b = new Byte[TypeSize];
-            var t = true;
             if (value.Sign < 0) Array.Fill(b, (Byte)0xFF);
-            Array.Copy(value.ToArray(t), b, 16);
+            Array.Copy(value.ToArray(true), b, I128.TypeSize);
             // Checked mode throws for a negative I128. Unchecked mode sign-extends the 128-bit
             // pattern, so a negative value wraps modulo 2^512 as the Int64 conversion does.
             if (Checked) { return value.Sign < 0 ? throw new ArgumentCheckedException(nameof(value)) : new UI512(b); }
@@ -1494,8 +1491,7 @@ namespace velrotro.DataTypes
             // UI128 is unsigned, so only the copy into the zeroed buffer is needed and Checked is
             // not consulted.
             Byte[] b = new Byte[TypeSize];
-            var t = true;
-            Array.Copy(value.ToArray(t), b, 16);
+            Array.Copy(value.ToArray(true), b, UI128.TypeSize);
             return new UI512(b);
         }
 
@@ -1505,9 +1501,8 @@ namespace velrotro.DataTypes
         {
             // As for I128, but 32 bytes are copied, leaving bytes 32–63 as the sign.
             Byte[] b = new Byte[TypeSize];
-            var t = true;
             if (value.Sign < 0) Array.Fill(b, (Byte)0xFF);
-            Array.Copy(value.ToArray(t), b, 32);
+            Array.Copy(value.ToArray(true), b, I256.TypeSize);
             if (Checked) { return value.Sign < 0 ? throw new ArgumentCheckedException(nameof(value)) : new UI512(b); }
             return new UI512(b);
         }
@@ -1518,8 +1513,7 @@ namespace velrotro.DataTypes
         {
             // As for UI128, but 32 bytes are copied, leaving bytes 32–63 zero.
             Byte[] b = new Byte[TypeSize];
-            var t = true;
-            Array.Copy(value.ToArray(t), b, 32);
+            Array.Copy(value.ToArray(true), b, UI256.TypeSize);
             return new UI512(b);
         }
 
@@ -1816,16 +1810,16 @@ namespace velrotro.DataTypes
             // Four-byte scratch buffer for one word. Writing through an Int32 pointer stores the
             // word in the host's byte order, so result[0] is the lowest byte on a little-endian
             // machine.
-            var ldres = new Byte[4];
+            var word = new Byte[4];
             // Number of words to touch, rounding up: 6 bytes need 2 words, 8 need 2, and 9 need 3.
-            var _i = bytes.Length % 4 == 0 ? bytes.Length / 4 : (bytes.Length / 4) + 1;
+            var count = bytes.Length % 4 == 0 ? bytes.Length / 4 : (bytes.Length / 4) + 1;
             // Both the destination span and the scratch array are pinned, so the raw pointer
             // writes below stay valid for the whole loop.
-            fixed (Byte* dist = &(bytes.GetPinnableReference()), result = ldres)
+            fixed (Byte* dist = &(bytes.GetPinnableReference()), result = word)
             {
                 if (littleendian)
                 {
-                    for (var i = 0; i < _i; i++)
+                    for (var i = 0; i < count; i++)
                     {
                         *(Int32*)result = (Int32)V[i];
                         // j is 4 for every whole word and the leftover count for a final partial
@@ -1840,7 +1834,7 @@ namespace velrotro.DataTypes
                 else
                 {
                     var l = bytes.Length;
-                    for (var i = 0; i < _i; i++)
+                    for (var i = 0; i < count; i++)
                     {
                         *(Int32*)result = (Int32)V[i];
                         var j = (bytes.Length - (4 * i)) / 4 > 0 ? 4 : bytes.Length % 4;
@@ -2023,10 +2017,7 @@ namespace velrotro.DataTypes
             // The word span, start 0 and count 16 go to Converts.FromUI32 together with the
             // endianness flag. ToBigIntegerBytes and ToStringSpec both rely on the little-endian
             // form.
-            var _0 = (ReadOnlySpan<UInt32>)V;
-            var _1 = 0;
-            var _2 = V.Length;
-            return Converts.Converts.FromUI32(in _0, in _1, in _2, in littleendian);
+            return Converts.Converts.FromUI32(V, 0, V.Length, littleendian);
         }
 
         /// <summary>
@@ -2083,26 +2074,25 @@ namespace velrotro.DataTypes
         [SkipLocalsInit]
         public static BigInteger ToBigIntUI512(BigInteger value, bool calc_multiple = false)
         {
-            var fromBI = (BigInteger)1 << 512;
-            var _out = value % fromBI;
-            if ((_out == 0) & calc_multiple)
+            var pow = (BigInteger)1 << 512;
+            var mod = value % pow;
+            if ((mod == 0) & calc_multiple)
             {
-                var y = value;
-                // y takes successive quotients by 2^512 while they stay positive. A quotient that
-                // is itself a multiple of 2^512 is stored unchanged and divided again. A quotient
-                // with a nonzero remainder is reduced below 2^512 and stored, so the next division
-                // yields 0 and ends the loop.
-                while ((y = y / fromBI) > 0)
+                var quotient = value;
+                // quotient is divided by 2^512 again and again while it stays positive. A quotient
+                // that is itself a multiple of 2^512 is stored unchanged and divided again. A
+                // quotient with a nonzero remainder is reduced below 2^512 and stored, so the next
+                // division yields 0 and ends the loop.
+                while ((quotient = quotient / pow) > 0)
                 {
-                    var z1 = y % fromBI;
-                    if (z1 != 0) { y %= fromBI; }
-                    _out = y;
+                    if (quotient % pow != 0) { quotient %= pow; }
+                    mod = quotient;
                 }
             }
             // Adding 2^512 before the final % moves negative remainders into range and leaves
             // values already in 0..2^512 − 1 unchanged. Example: −5 gives (2^512 − 5) % 2^512 =
             // 2^512 − 5.
-            return (fromBI + _out) % fromBI;
+            return (pow + mod) % pow;
         }
 
         /// <summary>
@@ -2150,7 +2140,7 @@ namespace velrotro.DataTypes
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         public DateTime ToDateTime(IFormatProvider provider)
-            => Convert.ToDateTime((Object)ToDecimal(provider), provider);
+            => Convert.ToDateTime(ToDecimal(provider), provider);
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         public Decimal ToDecimal(IFormatProvider provider)
@@ -2161,7 +2151,7 @@ namespace velrotro.DataTypes
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         public Double ToDouble(IFormatProvider provider)
-            => (Double)(Double)this;
+            => (Double)this;
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         public Int16 ToInt16(IFormatProvider provider)
@@ -2181,7 +2171,7 @@ namespace velrotro.DataTypes
 
         [MethodImplAttribute(MethodImplOptions.AggressiveInlining)]
         public Single ToSingle(IFormatProvider provider)
-            => (Single)(Single)this;
+            => (Single)this;
 
         /// <summary>
         /// BigInteger is produced directly, so large values keep all their bits. Every other target
