@@ -96,11 +96,11 @@ namespace velrotro.DataTypes {
                 // Builds a new array on every access. The fifteen low words are all ones and the
                 // top word is 0x7FFFFFFF, so only the sign bit is clear. With the constructor's
                 // little-endian default this gives 2^511 − 1.
-                uint[] uiq = new uint[16];
-                uiq[0x0] = uiq[0x1] = uiq[0x2] = uiq[0x3] = uiq[0x4] = uiq[0x5] = uiq[0x6] = uiq[0x7] = uiq[0x8] = uiq[0x9] = uiq[0xA] = uiq[0xB] = uiq[0xC] = uiq[0xD] = uiq[0xE] = 0xFFFFFFFF;
-                uiq[0xF] = 0x7FFFFFFF;
+                uint[] values = new uint[16];
+                values[0x0] = values[0x1] = values[0x2] = values[0x3] = values[0x4] = values[0x5] = values[0x6] = values[0x7] = values[0x8] = values[0x9] = values[0xA] = values[0xB] = values[0xC] = values[0xD] = values[0xE] = 0xFFFFFFFF;
+                values[0xF] = 0x7FFFFFFF;
 
-                return new I512(uiq);
+                return new I512(values);
             }
         }
 
@@ -121,11 +121,11 @@ namespace velrotro.DataTypes {
         public static I512 MinValue {
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
             get {
-                uint[] uiq = new uint[16];
-                uiq[0xE] = uiq[0xD] = uiq[0xC] = uiq[0xB] = uiq[0xA] = uiq[0x9] = uiq[0x8] = uiq[0x7] = uiq[0x6] = uiq[0x5] = uiq[0x4] = uiq[0x3] = uiq[0x2] = uiq[0x1] = uiq[0x0] = 0x0;
-                uiq[0xF] = 0x80000000;
+                uint[] values = new uint[16];
+                values[0xE] = values[0xD] = values[0xC] = values[0xB] = values[0xA] = values[0x9] = values[0x8] = values[0x7] = values[0x6] = values[0x5] = values[0x4] = values[0x3] = values[0x2] = values[0x1] = values[0x0] = 0x0;
+                values[0xF] = 0x80000000;
 
-                return new I512(uiq);
+                return new I512(values);
             }
         }
 
@@ -531,10 +531,10 @@ namespace velrotro.DataTypes {
             // Divides the magnitudes and discards the remainder. Example: -17 / 5 gives l = 17, r
             // = 5 and quotient 3. With a code of -1 the result becomes -3, which is truncation
             // toward zero.
-            var uix = Operations.Division(l.V.ToValues(), r.V.ToValues(), 16, out _);
-            var ix = new I512(uix);
+            var quotient = Operations.Division(l.V.ToValues(), r.V.ToValues(), 16, out _);
+            var result = new I512(quotient);
 
-            return ix.Sign != signs ? -ix : ix;
+            return result.Sign != signs ? -result : result;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -635,12 +635,12 @@ namespace velrotro.DataTypes {
             if (r > l)
                 return left;
 
-            // Only the remainder is used; the quotient in uix is ignored. Example: -17 % 5 gives a
+            // Only the remainder is used; the quotient is ignored. Example: -17 % 5 gives a
             // magnitude remainder of 2, and with a code of -1 the result is -2.
-            var uix = Operations.Division(l.V.ToValues(), r.V.ToValues(), 16, out var rem);
-            var ix = new I512(rem);
+            Operations.Division(l.V.ToValues(), r.V.ToValues(), 16, out var rem);
+            var result = new I512(rem);
 
-            return ix.Sign != signs ? -ix : ix;
+            return result.Sign != signs ? -result : result;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -923,23 +923,23 @@ namespace velrotro.DataTypes {
             // becomes 0.
             shiftr &= 511;
 
-            uint[] uiq;
+            uint[] values;
             var sign = value.Sign;
 
-            // Negative values other than MinValue take this branch. Because sign is -1 here, d is
-            // always (uint)(-1) = 0xFFFFFFFF, and it is passed to the four-argument RightShift.
-            // The shifted words then go through TwosComplement and are negated.
+            // Negative values other than MinValue take this branch. Because sign is -1 here,
+            // highBits is always (uint)(-1) = 0xFFFFFFFF, and it is passed to the four-argument
+            // RightShift. The shifted words then go through TwosComplement and are negated.
             if (!value.IsMinValue && sign == -1) {
-                var d = (uint)(sign < 0 ? -1 : 0);
-                uiq = Operations.RightShift(value.V.ToValues(), shiftr, d, 16);
-                return -new I512(Operations.TwosComplement(uiq));
+                var highBits = (uint)(sign < 0 ? -1 : 0);
+                values = Operations.RightShift(value.V.ToValues(), shiftr, highBits, 16);
+                return -new I512(Operations.TwosComplement(values));
             }
             
             // Non-negative values, and MinValue, use the three-argument RightShift. For MinValue
             // the sign is -1, so the shifted result is negated.
-            uiq = Operations.RightShift(value.V.ToValues(), shiftr, 16);
+            values = Operations.RightShift(value.V.ToValues(), shiftr, 16);
 
-            return sign >= 0 ? new I512(uiq) : -new I512(uiq);
+            return sign >= 0 ? new I512(values) : -new I512(values);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -955,8 +955,8 @@ namespace velrotro.DataTypes {
             // The count is masked to 0–511 as in right shift, and no Checked test is made. Bits
             // pushed past bit 511 are whatever Operations.LeftShift does with them.
             shiftl &= 511;
-            var uiq = Operations.LeftShift(value.V.ToValues(), shiftl, 16);
-            return new I512(uiq);
+            var values = Operations.LeftShift(value.V.ToValues(), shiftl, 16);
+            return new I512(values);
         }
 
         #endregion BitwiseShift
@@ -1008,22 +1008,19 @@ namespace velrotro.DataTypes {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static bool operator ==(I512 left, int right) {
-            I512 temp = right;
-            return left.Equals(temp);
+            return left.Equals((I512)right);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static bool operator ==(I512 left, long right) {
-            I512 temp = right;
-            return left.Equals(temp);
+            return left.Equals((I512)right);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static bool operator ==(I512 left, BigInteger right) {
-            I512 temp = right;
-            return left.Equals(temp);
+            return left.Equals((I512)right);
         }
 
         /// <summary>
@@ -1448,8 +1445,7 @@ namespace velrotro.DataTypes {
         public static explicit operator I512(decimal value) {
             // Unchecked decimal goes through the explicit UI512 conversion and reuses its words.
             if (!Checked) {
-                UI512 value_ui512 = (UI512)value;
-                return new I512(value_ui512.ToValues());
+                return new I512(((UI512)value).ToValues());
             }
 
             // Checked decimal goes through BigInteger, which truncates the fraction. Every decimal
@@ -1477,18 +1473,18 @@ namespace velrotro.DataTypes {
             // The 16 bytes from I128.ToArray fill the first 16 bytes of a 64-byte buffer, and the
             // other 48 bytes carry the sign: zero, or 0xFF for a negative source. The byte
             // constructor then reads the buffer with its little-endian default.
-            var uiq = new byte[TypeSize];
-            if (value.Sign < 0) Array.Fill(uiq, (byte)0xFF);
-            Array.Copy(value.ToArray(), uiq, 16);
-            return new I512(uiq);
+            var bytes = new byte[TypeSize];
+            if (value.Sign < 0) Array.Fill(bytes, (byte)0xFF);
+            Array.Copy(value.ToArray(), bytes, I128.TypeSize);
+            return new I512(bytes);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator I512(UI128 value) {
-            var uiq = new byte[TypeSize];
-            Array.Copy(value.ToArray(), uiq, 16);
-            return new I512(uiq);
+            var bytes = new byte[TypeSize];
+            Array.Copy(value.ToArray(), bytes, UI128.TypeSize);
+            return new I512(bytes);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1496,18 +1492,18 @@ namespace velrotro.DataTypes {
         public static implicit operator I512(I256 value) {
             // Same pattern for 256-bit sources: 32 bytes are copied into the first half of the
             // 64-byte buffer, and the upper 32 bytes carry the sign.
-            var uiq = new byte[TypeSize];
-            if (value.Sign < 0) Array.Fill(uiq, (byte)0xFF);
-            Array.Copy(value.ToArray(), uiq, 32);
-            return new I512(uiq);
+            var bytes = new byte[TypeSize];
+            if (value.Sign < 0) Array.Fill(bytes, (byte)0xFF);
+            Array.Copy(value.ToArray(), bytes, I256.TypeSize);
+            return new I512(bytes);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static implicit operator I512(UI256 value) {
-            var uiq = new byte[TypeSize];
-            Array.Copy(value.ToArray(), uiq, 32);
-            return new I512(uiq);
+            var bytes = new byte[TypeSize];
+            Array.Copy(value.ToArray(), bytes, UI256.TypeSize);
+            return new I512(bytes);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1935,13 +1931,13 @@ namespace velrotro.DataTypes {
             if (value.Length > 2 * TypeSize)
                 throw new OverflowException();
 
-            var hexResult = FromHexString(value);
+            var bytes = FromHexString(value);
 
             var buffer = new byte[TypeSize];
             // FromHexString produces the most significant byte first; reversed, the bytes go to the
             // start of a zero-filled 64-byte buffer.
-            Array.Reverse(hexResult);
-            Array.Copy(hexResult, buffer, hexResult.Length);
+            Array.Reverse(bytes);
+            Array.Copy(bytes, buffer, bytes.Length);
 
             result = new I512(buffer);
             return true;
@@ -1952,18 +1948,18 @@ namespace velrotro.DataTypes {
         private static byte[] FromHexString(string hex) {
             // An odd number of digits gets a leading '0' so the digits pair up. Example: "ABC"
             // becomes "0ABC", giving bytes 0x0A and 0xBC.
-            var temp = (hex.Length & 1) == 0 ? hex : "0" + hex;
-            var n = temp.Length / 2;
-            var ret = new byte[temp.Length / 2];
+            var hexstr = (hex.Length & 1) == 0 ? hex : "0" + hex;
+            var length = hexstr.Length / 2;
+            var bytes = new byte[length];
 
-            for (var i = 0; i < n; ++i) {
+            for (var i = 0; i < length; ++i) {
                 // Each byte takes its first digit as the high nibble (shifted left 4) plus its
                 // second digit as the low nibble.
-                ret[i] = (byte)((FromHexChar(temp[i << 1]) << 4) +
-                                FromHexChar(temp[(i << 1) + 1]));
+                bytes[i] = (byte)((FromHexChar(hexstr[i << 1]) << 4) +
+                                  FromHexChar(hexstr[(i << 1) + 1]));
             }
 
-            return ret;
+            return bytes;
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1984,30 +1980,30 @@ namespace velrotro.DataTypes {
             // Sixteen 32-bit words are paired into eight 64-bit words. Little-endian puts each
             // odd-index word in the high half: words[1] = 1 and words[0] = 2 give 0x1_0000_0002.
             // Otherwise each even-index word is the high half.
-            var valui32 = V.ToValues(islittleendian);
+            var words = V.ToValues(islittleendian);
 
             return islittleendian
             ? new ulong[]
             {
-                ((ulong)valui32[0x1] << 32) | valui32[0x0],
-                ((ulong)valui32[0x3] << 32) | valui32[0x2],
-                ((ulong)valui32[0x5] << 32) | valui32[0x4],
-                ((ulong)valui32[0x7] << 32) | valui32[0x6],
-                ((ulong)valui32[0x9] << 32) | valui32[0x8],
-                ((ulong)valui32[0xB] << 32) | valui32[0xA],
-                ((ulong)valui32[0xD] << 32) | valui32[0xC],
-                ((ulong)valui32[0xF] << 32) | valui32[0xE],
+                ((ulong)words[0x1] << 32) | words[0x0],
+                ((ulong)words[0x3] << 32) | words[0x2],
+                ((ulong)words[0x5] << 32) | words[0x4],
+                ((ulong)words[0x7] << 32) | words[0x6],
+                ((ulong)words[0x9] << 32) | words[0x8],
+                ((ulong)words[0xB] << 32) | words[0xA],
+                ((ulong)words[0xD] << 32) | words[0xC],
+                ((ulong)words[0xF] << 32) | words[0xE],
             }
             : new ulong[]
             {
-                ((ulong)valui32[0x0] << 32) | valui32[0x1],
-                ((ulong)valui32[0x2] << 32) | valui32[0x3],
-                ((ulong)valui32[0x4] << 32) | valui32[0x5],
-                ((ulong)valui32[0x6] << 32) | valui32[0x7],
-                ((ulong)valui32[0x8] << 32) | valui32[0x9],
-                ((ulong)valui32[0xA] << 32) | valui32[0xB],
-                ((ulong)valui32[0xC] << 32) | valui32[0xD],
-                ((ulong)valui32[0xE] << 32) | valui32[0xF],
+                ((ulong)words[0x0] << 32) | words[0x1],
+                ((ulong)words[0x2] << 32) | words[0x3],
+                ((ulong)words[0x4] << 32) | words[0x5],
+                ((ulong)words[0x6] << 32) | words[0x7],
+                ((ulong)words[0x8] << 32) | words[0x9],
+                ((ulong)words[0xA] << 32) | words[0xB],
+                ((ulong)words[0xC] << 32) | words[0xD],
+                ((ulong)words[0xE] << 32) | words[0xF],
             };
         }
 
@@ -2020,12 +2016,11 @@ namespace velrotro.DataTypes {
             // V is read as a non-negative number. Anything up to 2^511 − 1 is returned as it is.
             // Larger values have the sign bit set, and 2^512 is subtracted. Example: all ones,
             // 2^512 − 1, becomes -1, and the MinValue pattern 2^511 becomes -2^511.
-            var uievalue = V.ToBigInteger();
-            if (uievalue <= MaxValue.V)
-                return uievalue;
+            var unsignedValue = V.ToBigInteger();
+            if (unsignedValue <= MaxValue.V)
+                return unsignedValue;
 
-            var s = BigInteger.One << 512;
-            return uievalue - s;
+            return unsignedValue - (BigInteger.One << 512);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -2063,11 +2058,9 @@ namespace velrotro.DataTypes {
         public static byte[] FromI512(I512[] I512s, bool islittleendian = true) {
             // Takes the raw UI512 of each element, so negative values are serialized as their
             // two's-complement bits.
-            var UI512s = I512s.Select(ui => {
-                return ui.V;
-            }).ToArray();
+            var values = I512s.Select(ui => ui.V).ToArray();
 
-            return Converts.Converts.FromUI512(UI512s, islittleendian);
+            return Converts.Converts.FromUI512(values, islittleendian);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -2236,8 +2229,8 @@ namespace velrotro.DataTypes {
             if (value.Sign < 0) {
                 // Negative values are negated through Operations.NegateSigned. Zero and positive
                 // values are returned unchanged.
-                var uiq = Operations.NegateSigned(value.V.ToValues(), 16);
-                return new I512(uiq);
+                var values = Operations.NegateSigned(value.V.ToValues(), 16);
+                return new I512(values);
             }
 
             return value;
