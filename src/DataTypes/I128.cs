@@ -957,9 +957,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return ToI128(value, false);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? ToI128(value, false) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? ToI128(value, false) : throw new ArgumentCheckedException(nameof(value));
         }
         /// <summary>
         /// Infinities and NaN throw OverflowException regardless of Checked. Finite values go
@@ -988,8 +988,7 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
             {
-                UI128 U128 = (UI128)value;
-                return new I128(U128.ToValues(true), true);
+                return new I128(((UI128)value).ToValues(true), true);
             }
             return (I128)new BigInteger(value);
         }
@@ -1019,9 +1018,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return new I128(value.ToArray(true), true);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? new I128(value.ToArray(true), true) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? new I128(value.ToArray(true), true) : throw new ArgumentCheckedException(nameof(value));
         }
         /// <summary>
         /// Unchecked keeps the first TypeSize bytes of the little-endian byte form and discards the
@@ -1034,9 +1033,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return new I128(value.ToArray(true).Take(TypeSize).ToArray(), true);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1044,9 +1043,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return new I128(value.ToArray(true).Take(TypeSize).ToArray(), true);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1054,9 +1053,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return new I128(value.ToArray(true).Take(TypeSize).ToArray(), true);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
@@ -1064,9 +1063,9 @@ namespace velrotro.DataTypes
         {
             if (!Checked)
                 return new I128(value.ToArray(true).Take(TypeSize).ToArray(), true);
-            BigInteger u128max = BigInteger.One << 127;
-            BigInteger u128min = -(BigInteger.One << 127);
-            return value >= u128min && value < u128max ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
+            BigInteger maxValue = BigInteger.One << 127;
+            BigInteger minValue = -(BigInteger.One << 127);
+            return value >= minValue && value < maxValue ? new I128(value.ToArray(true).Take(TypeSize).ToArray(), true) : throw new ArgumentCheckedException(nameof(value));
         }
         /// <summary>
         /// Unchecked returns (byte)V.V0. Checked requires V.V1, V.V2 and V.V3 to be zero and V.V0 ≤
@@ -1298,7 +1297,7 @@ namespace velrotro.DataTypes
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public override bool Equals([NotNullWhen(true)] object obj)
         {
-            return obj is I128 @int ? V.Equals(@int.V) : base.Equals(obj);
+            return obj is I128 other ? V.Equals(other.V) : base.Equals(obj);
         }
         /// <summary>
         /// Rebuilds an equal value from its little-endian bytes.
@@ -1461,14 +1460,14 @@ namespace velrotro.DataTypes
                 return false;
             if (value.Length > 32)
                 throw new OverflowException();
-            byte[] hstb_valueslittle = FromHexString(value);
+            byte[] bytes = FromHexString(value);
             // FromHexString yields the most significant byte first. Reversing gives little-endian
             // order, and copying into a zeroed 16-byte buffer zero-extends shorter input. So "FF"
             // is 255, not -1, while 32 digits starting with 8–F give a negative value.
-            Array.Reverse(hstb_valueslittle);
-            byte[] hstb_little = new byte[TypeSize];
-            Array.Copy(hstb_valueslittle, hstb_little, hstb_valueslittle.Length);
-            result = new I128(hstb_little, true);
+            Array.Reverse(bytes);
+            byte[] buffer = new byte[TypeSize];
+            Array.Copy(bytes, buffer, bytes.Length);
+            result = new I128(buffer, true);
             return true;
         }
         /// <summary>
@@ -1530,8 +1529,7 @@ namespace velrotro.DataTypes
             BigInteger result = V.ToBigInteger();
             if (result <= (BigInteger)MaxValue.V)
                 return result;
-            BigInteger c128 = BigInteger.One << 128;
-            return result - c128;
+            return result - (BigInteger.One << 128);
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public Span<byte> ToSpan(in bool littleendian = true) => V.ToArray(littleendian);
@@ -1610,15 +1608,13 @@ namespace velrotro.DataTypes
             // The array overloads require 4 ints or 2 longs through the span constructors. They
             // always return the little-endian byte form, whatever islittleendian says about the
             // input.
-            I128 i128 = new(value, islittleendian);
-            return i128.ToArray(true);
+            return new I128(value, islittleendian).ToArray(true);
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         [SkipLocalsInit]
         public static byte[] ToConstructorBytes(in long[] value, bool islittleendian = true)
         {
-            I128 i128 = new(value, islittleendian);
-            return i128.ToArray(true);
+            return new I128(value, islittleendian).ToArray(true);
         }
 
         /// <summary>
